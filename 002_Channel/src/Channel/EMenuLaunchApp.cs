@@ -1,0 +1,9 @@
+namespace HotelBackendTool.Entity.Channel
+{
+    public enum EMenuLaunchApp
+    {
+        None,
+        Program_Guide,
+        MyChannel
+    };
+}

@@ -1,0 +1,7 @@
+namespace HotelBackendTool.Entity.Channel
+{
+    public enum EMenuLogoPosition
+    {
+        Left, Right, None,
+    };
+}

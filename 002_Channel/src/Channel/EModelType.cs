@@ -1,0 +1,8 @@
+namespace HotelBackendTool.Entity.Channel
+{
+    public enum EModelType
+    {
+        ATSC,
+        DVB
+    };
+}

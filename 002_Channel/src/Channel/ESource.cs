@@ -1,0 +1,251 @@
+namespace HotelBackendTool.Entity.Channel
+{
+    public enum ESource
+    {
+        /// <summary>
+        /// NVT用データ解析
+        /// </summary>
+        SOURCE_TYPE_TV = 0,
+        SOURCE_ATV = 8,
+        SOURCE_TYPE_ATV1 = SOURCE_ATV + 1,
+        SOURCE_TYPE_ATV2 = SOURCE_ATV + 2,
+        SOURCE_DTV = 16,
+        SOURCE_TYPE_DTV1 = SOURCE_DTV + 1,
+        SOURCE_TYPE_DTV2 = SOURCE_DTV + 2,
+        SOURCE_TYPE_DTV3 = SOURCE_DTV + 3,
+        SOURCE_TYPE_DTV4 = SOURCE_DTV + 4,
+        SOURCE_TYPE_DTV5 = SOURCE_DTV + 5,
+        SOURCE_TYPE_DTV6 = SOURCE_DTV + 6,
+        SOURCE_TYPE_DTV7 = SOURCE_DTV + 7,
+
+        SOURCE_AV = 24,
+        SOURCE_TYPE_AV1 = 28,
+        SOURCE_TYPE_AV2 = SOURCE_TYPE_AV1 + 1,
+        SOURCE_TYPE_AV3 = SOURCE_TYPE_AV1 + 2,
+
+        SOURCE_SVIDEO = 32, /* not supported */
+        SOURCE_TYPE_SVIDEO1 = SOURCE_SVIDEO + 1,
+        SOURCE_TYPE_SVIDEO2 = SOURCE_TYPE_SVIDEO1 + 1,
+        SOURCE_TYPE_SVIDEO3 = SOURCE_TYPE_SVIDEO1 + 2,
+
+        SOURCE_COMP = 40,
+        SOURCE_TYPE_COMP1 = SOURCE_COMP + 1,
+        SOURCE_TYPE_COMP2 = SOURCE_COMP + 2,
+        SOURCE_TYPE_COMP3 = SOURCE_COMP + 3,
+
+        SOURCE_PC = 48,
+        SOURCE_TYPE_PC1 = SOURCE_PC + 1,
+        SOURCE_TYPE_PC2 = SOURCE_PC + 2,
+        SOURCE_TYPE_PC3 = SOURCE_PC + 3,
+
+        SOURCE_HDMI = 56,
+        SOURCE_TYPE_HDMI1 = SOURCE_HDMI + 1,
+        SOURCE_TYPE_HDMI2 = SOURCE_HDMI + 2,
+        SOURCE_TYPE_HDMI3 = SOURCE_HDMI + 3,
+        SOURCE_TYPE_HDMI4 = SOURCE_HDMI + 4,
+
+        SOURCE_SCART = 64,
+        SOURCE_TYPE_SCART1 = SOURCE_SCART + 1,
+        SOURCE_TYPE_SCART2 = SOURCE_SCART + 2,
+        SOURCE_TYPE_SCART3 = SOURCE_SCART + 3,
+
+        SOURCE_DVI = 72,
+        SOURCE_TYPE_DVI1 = SOURCE_DVI + 1,
+        SOURCE_TYPE_DVI2 = SOURCE_DVI + 2,
+        SOURCE_TYPE_DVI3 = SOURCE_DVI + 3,
+
+        SOURCE_RECORD = 80,
+        SOURCE_TYPE_RECORD = SOURCE_RECORD + 1,
+        SOURCE_TYPE_RECORD2 = SOURCE_RECORD + 2,
+        SOURCE_TYPE_RECORD3 = SOURCE_RECORD + 3,
+        SOURCE_TYPE_RECORD4 = SOURCE_RECORD + 4,
+
+        SOURCE_MEDIA = 88, //Reservedとのこと。アプリ要望により急遽Model-Specific 領域に存在の確認が取れた。
+        SOURCE_TYPE_MEDIA = SOURCE_MEDIA + 1,
+        SOURCE_TYPE_MEDIA2 = SOURCE_MEDIA + 2,
+        SOURCE_TYPE_MEDIA3 = SOURCE_MEDIA + 3,
+        SOURCE_TYPE_MEDIA4 = SOURCE_MEDIA + 4,
+        SOURCE_TYPE_MEDIA5 = SOURCE_MEDIA + 5,
+
+        SOURCE_RUIS = 96,
+        SOURCE_TYPE_RUIS1 = SOURCE_RUIS + 1,
+        SOURCE_TYPE_RUIS2 = SOURCE_RUIS + 2,
+        SOURCE_TYPE_RUIS3 = SOURCE_RUIS + 3,
+        SOURCE_TYPE_RUIS4 = SOURCE_RUIS + 4,
+
+        SOURCE_IP = 104,
+        SOURCE_TYPE_IPTV = SOURCE_IP + 1,
+        SOURCE_TYPE_IPTV_CIP = SOURCE_IP + 2,
+        SOURCE_TYPE_NETWORK_STREAM = SOURCE_IP + 3,
+        SOURCE_TYPE_ISP = SOURCE_IP + 4,
+
+        SOURCE_3D = 120,
+        SOURCE_TYPE_3DTV = SOURCE_3D + 1,
+        SOURCE_TYPE_3DTV2 = SOURCE_3D + 2,
+        SOURCE_TYPE_3DMEDIA = SOURCE_3D + 3,
+        SOURCE_TYPE_3DMEDIA2 = SOURCE_3D + 4,
+
+        /* Model-specific Source */
+        SOURCE_TYPE_RUI = 128,
+        SOURCE_TYPE_DISPLAY_PORT1 = 136,
+        SOURCE_TYPE_FM_RADIO = 144,
+        SOURCE_TYPE_HOMING = 152,
+        SOURCE_TYPE_MEDIA_DS = 160, // DLNA media source
+        SOURCE_TYPE_RVU = 168,
+        SOURCE_TYPE_WIRELESS = 176,
+        SOURCE_TYPE_MAGIC_INFO = 184,
+        SOURCE_TYPE_OPS = 192,
+        SOURCE_TYPE_DIIVA = 200,
+        SOURCE_TYPE_RUIS = 208,
+
+        SOURCE_TYPE_NONE = 216,
+
+        SOURCE_MAX = SOURCE_TYPE_NONE >> 3,  /* the number of source types */
+        SOURCE_NUMBER_MAX = 7,        /* the number of the same types */
+    };
+
+
+    public enum ESource2012
+    {
+        /// <summary>
+        /// NVT以外用データ解析
+        /// </summary>
+        SOURCE_TYPE_TV = 0,
+        SOURCE_TYPE_ATV1 = 51,
+        SOURCE_TYPE_ATV2 = 52,
+        SOURCE_TYPE_DTV1 = 53,
+        SOURCE_TYPE_DTV2 = 54,
+        SOURCE_TYPE_AV1 = 55,
+        SOURCE_TYPE_AV2 = 56,
+        SOURCE_TYPE_SVIDEO1 = 57,
+        SOURCE_TYPE_SVIDEO2 = 58,
+        SOURCE_TYPE_SVIDEO3 = 59,
+        SOURCE_TYPE_SVIDEO4 = 60,
+        SOURCE_TYPE_COMP = 61,
+        SOURCE_TYPE_COMP2 = 62,
+        SOURCE_TYPE_COMP3 = 63,
+        SOURCE_TYPE_PC = 64,
+        SOURCE_TYPE_PC2 = 65,
+        SOURCE_TYPE_PC3 = 66,
+        SOURCE_TYPE_HDMI1 = 67,
+        SOURCE_TYPE_HDMI2 = 68,
+        SOURCE_TYPE_HDMI3 = 69,
+        SOURCE_TYPE_HDMI4 = 70,
+        SOURCE_TYPE_Ext = 71,
+        SOURCE_TYPE_SCART2 = 72,
+        SOURCE_TYPE_SCART3 = 73,
+        SOURCE_TYPE_SCART4 = 74,
+        SOURCE_TYPE_DVI1 = 75,
+        SOURCE_TYPE_DVI2 = 76,
+        SOURCE_TYPE_DVI3 = 77,
+        SOURCE_TYPE_DVI4 = 78,
+        SOURCE_TYPE_WIRELESS = 79,
+        SOURCE_TYPE_RECORD = 80,
+        SOURCE_TYPE_MEDIA = 81,
+        SOURCE_TYPE_IPTV = 82,
+        SOURCE_TYPE_FM_RADIO = 83,
+        SOURCE_TYPE_HOMING = 84,
+        SOURCE_TYPE_NONE = 85,
+    }
+
+    public enum ESource_NVT
+    {
+        SOURCE_TYPE_TV = 0,
+        SOURCE_ATV = 8,
+        SOURCE_TYPE_ATV1 = SOURCE_ATV + 1,
+        SOURCE_TYPE_ATV2 = SOURCE_ATV + 2,
+        SOURCE_DTV = 16,
+        SOURCE_TYPE_DTV1 = SOURCE_DTV + 1,
+        SOURCE_TYPE_DTV2 = SOURCE_DTV + 2,
+        SOURCE_TYPE_DTV3 = SOURCE_DTV + 3,
+        SOURCE_TYPE_DTV4 = SOURCE_DTV + 4,
+        SOURCE_TYPE_DTV5 = SOURCE_DTV + 5,
+        SOURCE_TYPE_DTV6 = SOURCE_DTV + 6,
+        SOURCE_TYPE_DTV7 = SOURCE_DTV + 7,
+
+        SOURCE_AV = 24,
+        SOURCE_TYPE_AV1 = 25,
+        SOURCE_TYPE_AV2 = SOURCE_TYPE_AV1 + 1,
+        SOURCE_TYPE_AV3 = SOURCE_TYPE_AV1 + 2,
+
+        SOURCE_SVIDEO = 32, /* not supported */
+        SOURCE_TYPE_SVIDEO1 = SOURCE_SVIDEO + 1,
+        SOURCE_TYPE_SVIDEO2 = SOURCE_TYPE_SVIDEO1 + 1,
+        SOURCE_TYPE_SVIDEO3 = SOURCE_TYPE_SVIDEO1 + 2,
+
+        SOURCE_COMP = 40,
+        SOURCE_TYPE_COMP1 = SOURCE_COMP + 1,
+        SOURCE_TYPE_COMP2 = SOURCE_COMP + 2,
+        SOURCE_TYPE_COMP3 = SOURCE_COMP + 3,
+
+        SOURCE_PC = 48,
+        SOURCE_TYPE_PC1 = SOURCE_PC + 1,
+        SOURCE_TYPE_PC2 = SOURCE_PC + 2,
+        SOURCE_TYPE_PC3 = SOURCE_PC + 3,
+
+        SOURCE_HDMI = 56,
+        SOURCE_TYPE_HDMI1 = SOURCE_HDMI + 1,
+        SOURCE_TYPE_HDMI2 = SOURCE_HDMI + 2,
+        SOURCE_TYPE_HDMI3 = SOURCE_HDMI + 3,
+        SOURCE_TYPE_HDMI4 = SOURCE_HDMI + 4,
+
+        SOURCE_SCART = 64,
+        SOURCE_TYPE_SCART1 = SOURCE_SCART + 1,
+        SOURCE_TYPE_SCART2 = SOURCE_SCART + 2,
+        SOURCE_TYPE_SCART3 = SOURCE_SCART + 3,
+
+        SOURCE_DVI = 72,
+        SOURCE_TYPE_DVI1 = SOURCE_DVI + 1,
+        SOURCE_TYPE_DVI2 = SOURCE_DVI + 2,
+        SOURCE_TYPE_DVI3 = SOURCE_DVI + 3,
+
+        SOURCE_RECORD = 80,
+        SOURCE_TYPE_RECORD = SOURCE_RECORD + 1,
+        SOURCE_TYPE_RECORD2 = SOURCE_RECORD + 2,
+        SOURCE_TYPE_RECORD3 = SOURCE_RECORD + 3,
+        SOURCE_TYPE_RECORD4 = SOURCE_RECORD + 4,
+
+        SOURCE_MEDIA = 88, //Reservedとのこと。アプリ要望により急遽Model-Specific 領域に存在の確認が取れた。
+        SOURCE_TYPE_MEDIA = SOURCE_MEDIA + 1,
+        SOURCE_TYPE_MEDIA2 = SOURCE_MEDIA + 2,
+        SOURCE_TYPE_MEDIA3 = SOURCE_MEDIA + 3,
+        SOURCE_TYPE_MEDIA4 = SOURCE_MEDIA + 4,
+        SOURCE_TYPE_MEDIA5 = SOURCE_MEDIA + 5,
+
+        SOURCE_RUIS = 96,
+        SOURCE_TYPE_RUIS1 = SOURCE_RUIS + 1,
+        SOURCE_TYPE_RUIS2 = SOURCE_RUIS + 2,
+        SOURCE_TYPE_RUIS3 = SOURCE_RUIS + 3,
+        SOURCE_TYPE_RUIS4 = SOURCE_RUIS + 4,
+
+        SOURCE_IP = 104,
+        SOURCE_TYPE_IPTV = SOURCE_IP + 1,
+        SOURCE_TYPE_IPTV_CIP = SOURCE_IP + 2,
+        SOURCE_TYPE_NETWORK_STREAM = SOURCE_IP + 3,
+        SOURCE_TYPE_ISP = SOURCE_IP + 4,
+
+        SOURCE_3D = 120,
+        SOURCE_TYPE_3DTV = SOURCE_3D + 1,
+        SOURCE_TYPE_3DTV2 = SOURCE_3D + 2,
+        SOURCE_TYPE_3DMEDIA = SOURCE_3D + 3,
+        SOURCE_TYPE_3DMEDIA2 = SOURCE_3D + 4,
+
+        /* Model-specific Source */
+        SOURCE_TYPE_RUI = 128,
+        SOURCE_TYPE_DISPLAY_PORT1 = 136,
+        SOURCE_TYPE_FM_RADIO = 144,
+        SOURCE_TYPE_HOMING = 152,
+        SOURCE_TYPE_MEDIA_DS = 160, // DLNA media source
+        SOURCE_TYPE_RVU = 168,
+        SOURCE_TYPE_WIRELESS = 176,
+        SOURCE_TYPE_MAGIC_INFO = 184,
+        SOURCE_TYPE_OPS = 192,
+        SOURCE_TYPE_DIIVA = 200,
+        SOURCE_TYPE_RUIS = 208,
+
+        SOURCE_TYPE_NONE = 216,
+
+        SOURCE_MAX = SOURCE_TYPE_NONE >> 3,  /* the number of source types */
+        SOURCE_NUMBER_MAX = 7,        /* the number of the same types */
+    };
+}

@@ -1,0 +1,8 @@
+namespace HotelBackendTool.Entity.Hospitality
+{
+    public struct HospitalityFactoryItem
+    {
+        public string iValue;
+        public uint uiSpecialId;
+    }
+}

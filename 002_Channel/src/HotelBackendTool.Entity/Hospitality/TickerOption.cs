@@ -1,0 +1,18 @@
+namespace HotelBackendTool.Entity.Ticker
+{
+    public enum TickerOption
+    {
+        Announce,
+        Weather
+    }
+
+    public enum TickerPageMode
+    {
+        New,
+        Add,
+        Modify,
+        Delete,
+        Cancel,
+        Clear
+    }
+}

@@ -1,0 +1,711 @@
+namespace HotelBackendTool.Entity.Hospitality
+{
+    public enum SpecialIDNT14U
+    {
+        IS_SPECIAL_ID_START = 0,
+
+        ID_OPTION,
+        ID_ADC,
+        ID_ADC_TARGET,
+        ID_ADC_RESULT,
+        ID_WB,
+        ID_WBMOVIE,
+        ID_EPA_STANDARD,
+        ID_ADVANCED,
+        ID_VIDEOSCALER,
+        ID_ENHANCEMENT,
+        ID_SOUND,
+        ID_LNA_PLUS,
+        ID_HOTEL_OPTION,
+        ID_EDID,
+        ID_CHECKSUM,
+        ID_FACTORY_RESET,
+        ID_PANEL_TYPE,
+        ID_MODEL,
+        ID_COUNTRY,
+        ID_WATCHDOG,
+        ID_DIMMING_SEL,
+        ID_RS232_JACK,
+
+        ID_OPTION_GAMMA,
+        ID_PANELTIME,
+        ID_RF_MUTE_TIME,
+        ID_SHOP_MODE,
+        ID_75_IRE,
+        ID_75_IRE_OFFSET,
+        ID_HDMI_HOT_PLUG,
+        ID_HDMI_DELAY_TIME,
+        ID_HDMI_FLT_CNT_SIG,
+        ID_HDMI_FLT_CNT_LOS,
+        ID_HDMI_EQ,
+        ID_UNSTABLE_BAN_CNT,
+        ID_HDMI_ERR_CNT,
+        ID_PC_MODE_IDENT,
+        ID_WATCHDOG_CNT,
+        ID_SUBMICOM_DOWN,
+        ID_IIC_BUSSTOP,
+        ID_WALL_MOUNT_SUPPORT,
+        ID_LANGUAGE,
+        ID_TTX_SUPPORT,
+        ID_TTXLIST_MODE,
+        ID_TTX_GROUP,
+        ID_VISUAL_TEST,
+        ID_TUNER,
+        ID_EXPERT_ADJ,
+        ID_ND_ADJ,
+        ID_WB_RESET,
+        ID_EER_RESET,
+        ID_AV_CALIBRATION,
+        ID_COMP_CALIBRATION,
+        ID_PC_CALIBRATION,
+        ID_HDMI_CALIBRATION,
+        ID_1ST_AV_YL,
+        ID_1ST_AV_YH,
+        ID_1ST_AV_D,
+        ID_1ST_COMP_YL,
+        ID_1ST_COMP_YH,
+        ID_1ST_COMP_CbL,
+        ID_1ST_COMP_CbH,
+        ID_1ST_COMP_CrL,
+        ID_1ST_COMP_CrH,
+        ID_1ST_COMP_D,
+        ID_1ST_PC_D,
+        ID_1st_Y_GH,
+        ID_1st_Y_GL,
+        ID_1st_Cb_BH,
+        ID_1st_Cb_BL,
+        ID_1st_Cr_RH,
+        ID_1st_Cr_RL,
+        ID_2nd_R_L,
+        ID_2nd_G_L,
+        ID_2nd_B_L,
+        ID_2nd_R_H,
+        ID_2nd_G_H,
+        ID_2nd_B_H,
+        ID_WB_SUB_BRIGHTNESS,
+        ID_WB_ROFFSET,
+        ID_WB_GOFFSET,
+        ID_WB_BOFFSET,
+        ID_WB_SUB_CONTRAST,
+        ID_WB_RGAIN,
+        ID_WB_GGAIN,
+        ID_WB_BGAIN,
+        ID_WB_MOVIE_ROFFSET,
+        ID_WB_MOVIE_BOFFSET,
+        ID_WB_MOVIE_RGAIN,
+        ID_WB_MOVIE_BGAIN,
+        ID_WB_MOVIE_ONOFF,
+        ID_WB_MOVIE_MODE,
+        ID_WB_MOVIE_COLORTONE,
+        ID_WB_MOVIE_SUBBRIGHTNESS,
+        ID_WB_MOVIE_SUBCONTRAST,
+        ID_WB_MOVIE_W2_RGAIN,
+        ID_WB_MOVIE_W2_BGAIN,
+        ID_WB_MOVIE_W2_ROFFSET,
+        ID_WB_MOVIE_W2_BOFFSET,
+        ID_WB_MOVIE_GAMMA,
+        ID_WB_MOVIE_CONTRAST,
+        ID_WB_MOVIE_BRIGHTNESS,
+        ID_WB_MOVIE_COLOR,
+        ID_WB_MOVIE_SHARPNESS,
+        ID_WB_MOVIE_TINT,
+        ID_WB_MOVIE_BACKLIGHT,
+        ID_EPA_STANDARD_CONTRAST,
+        ID_EPA_STANDARD_BRIGHTNESS,
+        ID_EPA_STANDARD_COLOR,
+        ID_EPA_STANDARD_SHARPNESS,
+        ID_EPA_STANDARD_TINT,
+        ID_EPA_STANDARD_BACKLIGHT,
+        ID_HOTEL_MODE,
+        ID_HOTEL_POWER_ON_CHANNEL,
+        ID_HOTEL_POWER_ON_VOLUME,
+        ID_HOTEL_POWER_ON_SOURCE,
+        ID_HOTEL_PANELBTN_LOCK,
+        ID_HOTEL_MIN_VOLUME,
+        ID_HOTEL_MAX_VOLUME,
+        ID_HOTEL_PICTURE_MENU_LOCK,
+        ID_HOTEL_SUB_AMP_VOLUME,
+        ID_HOTEL_SUB_AMP_MODE,
+        ID_HOTEL_LOCAL_TIME,
+        ID_EDID_ONOFF,
+        ID_EDID_ALL,
+        ID_PC_EDID,
+        ID_HDMI1_EDID,
+        ID_HDMI2_EDID,
+        ID_HDMI3_EDID,
+        ID_HDMI4_EDID,
+        ID_EDID_VER,
+        ID_PATTSEL,
+        ID_DVI_HDMI_SOUND,
+        ID_LOG_TYPE,
+        ID_VIEW_LOG,
+        ID_DELETE_LOG,
+        ID_NUM_OF_ATV,
+        ID_NUM_OF_DTV,
+        ID_NUM_OF_AV,
+        ID_NUM_OF_SVIDEO,
+        ID_NUM_OF_COMP,
+        ID_NUM_OF_HDMI,
+        ID_NUM_OF_PC,
+        ID_NUM_OF_SCART,
+        ID_NUM_OF_DVI,
+        ID_NUM_OF_OPTICAL_LINK,
+        ID_NUM_OF_MEDIA,
+        ID_NUM_OF_PANELKEY,
+        ID_NUM_OF_USBPORT,
+        ID_LNA_SUPPORT,
+        ID_INFOLINK_TYPE,
+        ID_SELECT_LCD_PDP,
+
+        ID_MFT_OFFSET,
+        ID_STANDBY_LED,
+        ID_PDP_PIXELSHIFT_TEST,
+        ID_LVDS_FORMAT,
+        ID_ND_SOURCE,
+        ID_DVI_HDMI_PORT,
+
+        ID_SPREAD_SPECTRUM_ONOFF,
+        ID_SPREAD_SPECTRUM_MRR,
+        ID_SPREAD_SPECTRUM_MFR,
+        ID_SPREAD_SPECTRUM_QLC,
+        ID_SHARPNESS,
+        ID_PDP_PATTSEL,
+        ID_DYNAMIC_CONTRAST,
+        ID_REGION,
+
+        ID_INFOLINK_SERVER_TYPE,
+        ID_WB_MOVIE_N_RGAIN,
+        ID_WB_MOVIE_N_BGAIN,
+        ID_WB_MOVIE_N_ROFFSET,
+        ID_WB_MOVIE_N_BOFFSET,
+        ID_WB_MOVIE_W3_RGAIN,
+        ID_WB_MOVIE_W3_BGAIN,
+        ID_WB_MOVIE_W3_ROFFSET,
+        ID_WB_MOVIE_W3_BOFFSET,
+        ID_SERVICE_PARAMETER,
+        ID_DYNAMIC_DIMMING,
+        ID_INDICATOR_LED,
+        ID_MEDIAPLAY_VIDEO,
+        ID_MEDIAPLAY_DLNA,
+        ID_ARABIC_LANGUAGE,
+        ID_OTA_TEST_ONOFF,
+        ID_OTA_DELETE_ALTERNATIVE_VERSION,
+        ID_SUPPORT_SUBWOOFER,
+        ID_HDMI_ALL_EDID,
+        ID_EDID_1_2_PORT,
+        ID_NETWORK,
+        ID_CHINA_HD,
+        ID_NT_CONVERSION,
+        ID_VOLUME_CURVE,
+        ID_HIGH_DEVI,
+        ID_SEPCO_120HZ,
+        ID_UNBALANCE,
+        ID_PDP_GROUP,
+        ID_LOCALSET,
+        ID_OTN_RESET,
+        ID_OTN_DURATION,
+        ID_OTN_FAIL_TEST,
+        ID_PDP_OPTION,
+        ID_EXHIBITION_MODE,
+        ID_SERVICE_PARAMETER1,        
+        ID_SERVICE_PARAMETER2,
+        ID_SERVICE_PARAMETER3,
+        ID_SERVICE_PARAMETER4,
+        ID_TOOLS_SUPPORT,
+
+        ID_OTN_ONOFF,
+        ID_CARRIER_MUTE,        
+        ID_DEMODULATOR,    
+        ID_NUM_OF_DISPLAY,
+        ID_SUPPORT_ND_ADJ,
+        ID_MEDIAPLAY_DB,
+        ID_SUPPORT_24PX4,
+        ID_HDMI_CALL_BACK,
+        ID_SUPPORT_POWER_INDICATOR,
+        ID_OTN_TESTSERVER,
+        ID_SUPPORT_PICTURE_MODE_HP,
+        ID_CHMAP_TABLE,
+        ID_SUPPORT_RF_REMOCON,
+        ID_PDP_APC_TIMER,
+        ID_OTN_SERVER_TYPE,
+        ID_PATTSEL_1,
+        ID_PATTSEL_2,
+        ID_HDMI_BLACK_LEVEL,
+        ID_PATTSEL_MENU,
+        ID_PDP_APC_SPEED,
+        ID_AUTO_PANEL_SETTING,
+        ID_TUNER_STATUS,
+        ID_LOGIC_DOWNLOAD,
+        ID_SUPPORT_DATA_SERVICE,
+        ID_SCC_ONOFF,
+        ID_SCC_IN_HX,
+        ID_SCC_IN_HY,
+        ID_SCC_IN_LX,
+        ID_SCC_IN_LY,
+        ID_SCC_SOURCE_DATA,
+        ID_SCC_SWAP,
+        ID_PANEL_SCC_CONST_HX,
+        ID_PANEL_SCC_CONST_HY,
+        ID_PANEL_SCC_CONST_LX,
+        ID_PANEL_SCC_CONST_LY,
+        ID_PBA_SCC_CONST_HX,
+        ID_PBA_SCC_CONST_HY,
+        ID_PBA_SCC_CONST_LX,
+        ID_PBA_SCC_CONST_LY,
+        
+
+        ID_INFOLINK_COUNTRY,        
+        ID_TCON_DOWNLOAD,
+        ID_2ND_ENCODER_WATCHDOG_COUNT,
+        ID_DVI_EDID,
+        ID_HOTEL_SI_VENDOR,
+        ID_HOTEL_MUSIC_MODE_AV,
+        ID_HOTEL_MUSIC_MODE_PC,
+        ID_HOTEL_MUSIC_MODE_COMP,
+        ID_HOTEL_MUSIC_MODE_BK_LGHT,
+        ID_HOTEL_RJP_PRIORITY_AV,
+        ID_HOTEL_RJP_PRIORITY_PC,
+        ID_HOTEL_RJP_PRIORITY_HDMI,
+        ID_HOTEL_RJP_AV_OPTION,
+        ID_HOTEL_RJP_HDMI_OPTION,
+        ID_HOTEL_TIME_FORMAT,
+        ID_HOTEL_PMO_LED_TEST,
+        ID_HOTEL_PMO_NORMAL_DIM,
+        ID_HOTEL_PMO_STDBY_DIM,
+        ID_HOTEL_AUDIO_LOOP_IN,
+        ID_HOTEL_MENU_DSPLAY,
+        ID_HOTEL_HTL_LOGO,
+        ID_HOTEL_HTL_LOGO_DWLD,
+        ID_HOTEL_LOGO_DISP_TIME,
+        ID_HOTEL_PWR_ON_OPT,
+        ID_HOTEL_AUTO_PC,
+        ID_HOTEL_ENERGY_SAVING,
+        ID_HOTEL_CLONE_TV2USB,
+        ID_HOTEL_CLONE_USB2TV,
+        ID_HOTEL_PAN_EURO_MHEG,
+        ID_HOTEL_DATA_RESET,
+        ID_HOTEL_WELCOME_MSG,
+        ID_HOTEL_EDIT_WEL_MSG,
+        ID_HOTEL_ENERGY_SAV_TIMER,
+        ID_HOTEL_TV_VERSION,
+        ID_HOTEL_CAPTION,
+        ID_HOTEL_CHANNEL_EDITOR,
+
+        ID_EMERGENCY_LOG,
+
+        ID_NUM_OF_TUNER,
+        ID_NUM_OF_DECODER,
+        ID_NUM_OF_FM_RADIO,
+        ID_FM_TRANSMITTER_SUPPORT,
+        ID_SUPPORT_COLORSPACE,
+        ID_SCC_MOVIE_MODE,
+        ID_MHP_SUPPORT,
+        ID_FUNCTION_KEY,
+        ID_MEDIAPLAY_PLAYLIST,
+        ID_NUM_OF_IPTV,
+        ID_GEMSTAR_EPG_SUPPORT,
+        ID_SUPPORT_ATV_WSS,
+        ID_CABLE_MODULATION,
+        ID_IPTV_ENABLE,
+
+        ID_HOTEL_POWER_ON_CHANNEL_TYPE,
+        ID_IPTV_SERVER_IP_SETTING,
+        ID_IPTV_NETWORK_SETUP,
+
+        ID_COPY_FAC_PART2,
+        ID_PEAK_DIMMING_ONOFF,
+        ID_HDMI_EDID_WRITE_TYPE,
+        ID_SUPPORT_PVR,
+        ID_HOTEL_DYNAMIC_SI,
+        ID_PICTURE,
+
+        ID_3D_CONTRAST,
+        ID_3D_BRIGHTNESS,
+        ID_HOTEL_DC_POWER,
+        ID_HOTEL_MIXED_CHMAP,
+
+        ID_FRONT_COLOR,
+
+        ID_HOTEL_CHANNEL_AUTO_STORE,
+        ID_HDMI_3D_DET,
+        ID_FM_TRANSMITTER_CARRIER,
+        ID_MONO_LAST_MEMORY,
+
+        ID_VOD_BANDWIDTH,
+        ID_OTP_LOCK,
+
+        ID_HOTEL_CHANNEL_BANK_EDITOR,
+
+        ID_HOSPITAL_MODE,
+        ID_PILLOW_SPEAKER_MODE,
+        ID_PILLOW_SPEAKER_TYPE,
+        ID_HOSPITAL_CHANNEL_BANK_LEVEL,
+        ID_PHILLOW_AMP_GAIN,
+
+        ID_AUTO_STORE_TYPE,
+
+        //===========Starts from HTN14Y ===============//
+        ID_POWER_ON_VOLUME_EN,
+        ID_POWER_ON_CHANNEL_EN,
+        ID_USER_AUTO_COLOR,
+
+        ID_CONCURRENT_RECORD_NUM,
+
+        ID_VIDEO_SYSTEM,
+
+        ID_RETRY_SYNCPROCESS,
+
+        ID_NUM_OF_DISPLAY_PORT,
+        ID_3D_WB_MOVIE,
+        ID_3D_WB_MOVIE_ON_OFF,
+        ID_3D_WB_MOVIE_MODE,
+        ID_3D_COLOR_TONE,
+        ID_3D_SUB_CONTRAST,
+        ID_3D_SUB_BRIGHTNESS,
+        ID_3D_M_SUB_BRIGHTNESS,
+        ID_3D_M_SUB_CONTRAST,
+        ID_3D_C_RGAIN,
+        ID_3D_C_BGAIN,
+        ID_3D_C_ROFFSET,
+        ID_3D_C_BOFFSET,
+        ID_3D_N_RGAIN,
+        ID_3D_N_BGAIN,
+        ID_3D_N_ROFFSET,
+        ID_3D_N_BOFFSET,
+        ID_3D_W2_RGAIN,
+        ID_3D_W2_BGAIN,
+        ID_3D_W2_ROFFSET,
+        ID_3D_W2_BOFFSET,
+        ID_3D_MOVIE_CONTRAST,
+        ID_3D_MOVIE_BRIGHT,
+        ID_3D_MOVIE_COLOR,
+        ID_3D_MOVIE_SHARPNESS,
+        ID_3D_MOVIE_TINT,
+        ID_3D_MOVIE_BACKLIGHT,
+        ID_3D_MOVIE_GAMMA,
+        ID_3D_M_SUB_GAMMA,
+
+        ID_3D_HDMI_BLACK_LEVEL,
+        ID_3D_EPA_STANDARD,
+        ID_3D_STANDARD_SHARPNESS,
+        ID_3D_STANDARD_COLOR,
+        ID_3D_STANDARD_TINT,
+        ID_3D_STANDARD_BACKLIGHT,
+        //===============13Y =========================
+        ID_OPTION_GAMMA_3D,
+        ID_OPTION_NATURAL_GAMMA_3D,
+        ID_OPTION_NATURAL_GAMMA,
+        ID_NUM_OF_RVU,
+        //=================END ========================
+
+        //=================S5L 13Y ====================
+        ID_PANELTIME_CLEAR,
+        ID_PROJECTORTIME,
+        ID_PROJECTORTIME_CLEAR,
+        ID_COLORWHEEL_INDEX_DELAY,
+
+        ID_MAIN_TO_DMD,
+        ID_PICTURE_3D,
+        ID_HOTEL_WIDGET_MODE,
+        ID_PROTECTION_MODE,
+
+        ID_DDP_PATTSEL,
+
+        //===========Starts from HTN14K ===============//
+        ID_SUBMICOM_USB_UPGRADE,
+
+        ID_1ST_PC_L,
+        ID_1ST_PC_H,
+        ID_2ND_ACH_L,
+        ID_2ND_ACH_H,
+        ID_2ND_PC_L,
+        ID_2ND_PC_H,
+        ID_2ND_D,
+
+        ID_EXT_SOURCE_BANNER,
+
+        //===============13Y =========================
+        ID_NAPOLI_PRE_PATTSEL,
+        ID_NAPOLI_POST_PATTSEL,
+
+        //================ S5L13K  ====================
+        ID_SIRCH_MANUAL,
+        ID_SIRCH_CHANNEL,
+
+        //======= UR4304  =========
+        ID_3D_ENHANCEMENT,
+        ID_3D_SHARPNESS,
+
+        ID_WIFI_IPERF,
+
+
+        ID_AMP_SPK_EQ,
+
+        ID_HOTEL_ID,
+
+        //=================S5L 13Y ====================
+        ID_WIDGET_DOWNLOAD,
+
+        //=================UR503X ====================
+        ID_TEMP_PROTECTION,  
+        
+        ID_CH_RESCAN_MSG_ON_OFF,
+        
+        //===========Starts from HTN14K ===============//
+        ID_SPEAKER_SELECT,
+
+        ID_NORMAL_OTA_SUPPORT,
+        ID_HOTEL_OTA_SUPPORT,
+        ID_HOTEL_MODE_OPTION,
+        ID_INTERNAL_HDD_SUPPORT,
+        ID_KEY_SENSITIVITY,
+        ID_HOTEL_HDMI_MUSIC_MODE,
+        ID_HOTEL_PI_AES_DATA,
+
+        ID_HOTEL_CHANNEL_SETUP,
+
+        ID_WIFI_REGION,
+        ID_HOTEL_MONITOR_OUT_CVBS,
+
+        //2nd ISP
+        ID_FKP_DOWN,
+        ID_HDMI_FLT_CNT_CURR_SIG,
+        ID_HDMI_FLT_CNT_CURR_LOS,
+
+        ID_BLUETOOTH_UPGRADE,
+
+        ID_SERVICE_RESET,
+        
+        ID_MELRATIX_REMOTE,
+        ID_HDMI_WB_PATT,
+        ID_FUNCTION_KEY_LOCK,
+        ID_POP_DEFAULT,
+        ID_NETWORK_STATUS,
+        ID_HDMI_UNSTABLE_BAN_CNT,
+        
+        ID_HOTEL_SOUND_BAR_OUT,
+
+        ID_FUNCTIONKEY_USB_UPGRADE,
+
+        ID_BT_AUDIO_ON_OFF,
+        ID_NUM_OF_MAGIC_INFO,
+
+        ID_AUTO_POWER,
+        ID_KEY_PROXIMITY,
+
+        ID_USB_MEDIA_MODE,
+
+        ID_HOTEL_SW_CLOCK_ON_OFF,
+        ID_HOTEL_GENRE_TV_ON_OFF,
+        ID_HOTEL_SOUND_BAR_ON_OFF,
+
+        ID_HOTEL_MDC_ID_SETTING,
+        ID_NUM_OF_IPTV_CIP,
+
+        ID_OPERATOR_SPEC,
+
+        ID_AR_CNT,
+        ID_HOTEL_CHANNEL_SETUP_ONOFF,
+
+        ID_DISPLAY_MODEL,
+        ID_NUM_OF_CI,
+        ID_SMART_HUB_APPS_RESET,
+        ID_HOTEL_ANYNET_P_RETURN_SOURCE,
+
+        ID_HOTEL_SELF_DIAGNOSIS,
+        ID_HOTEL_SW_UPGRADE,
+        ID_HOTEL_FACTORY_RESET,
+        ID_HOTEL_SIRCH_GROUP_ID,
+
+        ID_HOTEL_SERVER_URL_SETTING,
+
+        ID_HOTEL_SUPPORT_WIDGET_POWER_ON,
+
+        ID_HOTEL_SUPPORT_QUAVILOR_CH_LIST,
+
+        ID_WB_MOVIE_M_N_RGAIN,
+        ID_WB_MOVIE_M_N_BGAIN,
+        ID_WB_MOVIE_M_N_ROFFSET,
+        ID_WB_MOVIE_M_N_BOFFSET,
+
+        ID_WB_MOVIE_M_W2_RGAIN,
+        ID_WB_MOVIE_M_W2_BGAIN,
+        ID_WB_MOVIE_M_W2_ROFFSET,
+        ID_WB_MOVIE_M_W2_BOFFSET,
+
+        ID_MOIP_CAMERA_DEVICE_UPGRADE,
+
+        ID_HOTEL_SOLUTION_TYPE,
+
+        ID_HOTEL_EXT_SOURCE_BROWSER_ON_OFF,
+
+        ID_WB_MOVIE_M_ONOFF,
+
+        ID_HOTEL_SUBOPT_POWER_ON,
+        ID_HOTEL_SUBOPT_CHANNEL_SERVICE_MENU,
+        ID_HOTEL_SUBOPT_MY_CHANNEL,
+        ID_HOTEL_SUBOPT_MENU_OSD,
+        ID_HOTEL_SUBOPT_OPERATION,
+        ID_HOTEL_SUBOPT_CLOCK,
+        ID_HOTEL_SUBOPT_MUSIC_MODE,
+        ID_HOTEL_SUBOPT_EXT_DEVICE,
+        ID_HOTEL_SUBOPT_EXT_SOURCE,
+        ID_HOTEL_SUBOPT_BATHROOM_SPEAKER,
+        ID_HOTEL_SUBOPT_PILLOW_SPEAKER,
+        ID_HOTEL_SUBOPT_ECO_SOLUTION,
+        ID_HOTEL_SUBOPT_LOGO_MSG,
+        ID_HOTEL_SUBOPT_CLONING,
+        ID_HOTEL_SUBOPT_SIRCH,
+        ID_HOTEL_SUBOPT_NETWORK,
+        ID_HOTEL_SUBOPT_WIDGET,
+        ID_HOTEL_SUBOPT_SI_CONFIG,
+        ID_HOTEL_SUBOPT_SERVICE,
+
+        ID_HOTEL_MUTE_ON_CC,
+
+        ID_HOTEL_SIRCH_UPDATE_IMMEDIATE,
+
+        ID_HOTEL_STORY,
+
+        ID_HOTEL_TEST_PATTERN,        
+
+        ID_P_BYPASS,
+
+        ID_TEMP_PRIVATE_RANGE_USE,
+
+        ID_CI_1_3_SUPPORT,
+        ID_HOTEL_SUBTITLE_AUTO_ONOFF,
+
+        ID_NUM_OF_RUI,
+
+        ID_SWU_FAIL_TEST,
+        ID_SWU_DURATION,
+        ID_SWU_RESET,
+        ID_SWU_DIAG_CODE,
+
+        ID_NUM_OF_DIIVA,
+
+        ID_MOIP_AUDIO_DEVICE_UPGRADE,
+
+        ID_SVC_VIEW,
+
+        ID_HOTEL_ATV_CABLE_AGC_GAIN,
+        ID_HOTEL_DTV_OPEN_CABLE_AGC_GAIN,
+
+
+        ID_HOTEL_REACH_ONOFF,
+
+        ID_HOTEL_IPG_ROOM_TYPE,
+
+        ID_HOTEL_PI_AES_LOG,
+
+        ID_CAL_DAY_NIGHT_USB_BACKUP,
+        ID_CAL_DAY_NIGHT_USB_RESTORE,
+
+        ID_FRC3D_MICOM_USB_UPGRADE,
+
+        ID_FANET_ONOFF,
+
+        ID_NUM_OF_NETWORK_STREAM,
+
+        ID_WB_MOVIE_N_GOFFSET,
+        ID_WB_MOVIE_N_GGAIN,
+
+        ID_HOTEL_GENRE_BANK_EDITOR,
+
+        ID_SVC,
+
+        ID_FAST_USB_BOOTING_ONOFF,
+//====================================================
+        IS_SPECIAL_ID_LAST,
+
+        ID_HOTEL_CAS_SUPPORT = 507,
+        
+        ID_HOTEL_SUBOPT_DOOR_EYE = 581,
+        ID_HOTEL_DOOR_EYE_MODE,
+        ID_HOTEL_DOOR_EYE_SOURCE,
+        ID_HOTEL_DOOR_EYE_PROMPT_OSD,
+        ID_HOTEL_DOOR_EYE_SOURCE_RET_TIME,
+        ID_HOTEL_TICKER_ONOFF = 592,
+
+        ID_MGA,
+        ID_MGA_ON_OFF,
+
+        ID_HOTEL_REACH_VOLUME_ONOFF,
+        ID_HOTEL_CLOCK_TIMER_TYPE,
+
+        ID_HOTEL_PWD_SETTING_SECURITY_MODE = 642,
+        ID_HOTEL_PWD_SETTING_SECURITY_MODE1,
+        ID_HOTEL_PWD_RESET_SECURITY_MODE,
+        ID_HOTEL_ON_OFF_SECURITY_MODE,
+        ID_HOTEL_USB_ENABLE_DISABLE_SECURITY_MODE,
+        ID_HOTEL_HDMI_ENABLE_DISABLE_SECURITY_MODE,
+        ID_HOTEL_TTX_ENABLE_DISABLE_SECURITY_MODE,
+
+        ID_HOTEL_PWD_SETTING_SECURITY_MODE2,
+        //==================================================
+        // SirchPro
+        //==================================================
+        ID_HOTEL_HOME_MENU_DISPLAY = 746,
+        ID_HOTEL_HOME_MENU_EDITOR,
+        ID_HOTEL_HOME_MENU_AUTO_START,
+        ID_HOTEL_APPLITE_ON_OFF,
+        ID_HOTEL_APPLITE_ROOM_NUM_SETTING,
+        ID_HOTEL_TIME_CHANNEL_TYPE = 752,
+        ID_HOTEL_TIME_CHANNEL_NUM,
+
+        ID_HOTEL_SUBOPT_DRM,
+
+        ID_HOTEL_TTX_MODE = 809,
+
+        ID_HOTEL_SUBOPT_HP_MANAGEMENT = 832,
+        ID_HOTEL_HEADPHONE_MODE_ON_OFF,
+        ID_HOTEL_DEFAULT_HP_VOLUME,
+        ID_HOTEL_MAIN_SPEAKER_ON_OFF,
+
+        ID_HOTEL_LED_STANDBY,
+
+        ID_HOTEL_TOOL_DISPLAY,
+
+        ID_HOTEL_WIDGET_RESOLUTION,
+
+        ID_HOTEL_GALLERY_MODE_EDITOR,
+
+        ID_HOTEL_BT_MUSIC_PLAYER,
+
+        ID_PAKISTAN_CINEMA_MODE,
+        ID_AUDIENCE_MEASUREMENT,
+
+        ID_AUTO_SOURCE_SWITCHING,
+
+        ID_HOTEL_FACTORY_LOCK = 845,
+
+        ID_HOTEL_REBOOT_TIME = 853,        
+
+        ID_HOTEL_REACH_NETWORK_MODE, // Reserved
+        ID_HOTEL_REACH_SERVER_IP, // Reserved
+
+        ID_NEGATIVE = 1000,
+        ID_HOTEL_MODE_ITEM,
+
+        ID_SIRCH_VERSION,
+
+        ID_HOTEL_LOGO_CLK,
+        ID_CHANNEL_BANK_CLK,
+
+
+        ID_HOTEL_GENRE_TV_EDITOR,
+        ID_HOTEL_GENRE_TV_CLK,
+
+        ID_SIRCH_HOME_POWERON = 1007,
+        ID_SIRCH_HOME_,
+        ID_SIRCH_HOME_CHANNEL,
+        ID_SIRCH_HOME_SIRCH,
+        ID_SIRCH_HOME_MYCHANNEL,
+
+        ID_HOSPITALITY_MODE,
+        SI_VENDOR_MODE,
+
+        ID_SIRCH_HOME_SECURITY,
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using HotelBackend.Tizen.Entity;
+using HotelBackend.Tizen2018.BLL.DataObject;
+using System.Data;
+using System.Data.SqlClient;
+using System.Xml.Linq;
+using System.Linq;
+
+namespace HotelBackend.Tizen2018.BLL
+{
+	public class ATSCAtv : IATV
+	{
+		private AbstractHotelDataObject dataObject;
+
+		// Set AbstractHotelDataObject
+		public void SetDataObject (AbstractHotelDataObject abstractDataObject)
+		{
+			dataObject = abstractDataObject;
+		}
+		//Get ATV ChannelData
+		public List<TizenChannelMapEntity> GetChannelData ()
+		{
+			try {
+				return dataObject.GetATV();
+			} catch {
+				throw new TizenException ("ATSC ATV get data from database error.");
+			}
+		}
+		//Get ATV Frequency
+		public List<Freq> Frequency (string localSet)
+		{
+			List<Freq> frequencyCollection = null;
+			try {
+				frequencyCollection = new List<Freq> ();
+
+			} catch {
+				throw new TizenException ("ATSC ATV Frequency error.");
+			}
+
+			return frequencyCollection;
+
+		}
+		//Save ATV ChannelMapEntity
+		public void SaveChannel (List<TizenChannelMapEntity> channelMapCollection)
+		{
+			try {
+				List<TizenChannelMapEntity> TempcollcetionAtscChannelData = new List<TizenChannelMapEntity>();
+				List<TizenATSCAnalog> ListAtscAnalog = channelMapCollection.ConvertAll (new Converter<TizenChannelMapEntity, TizenATSCAnalog> (b => (TizenATSCAnalog)b));
+				XDocument data = XDocument.Load (TizenGlobalMember.ApplicationAssemblyPath + @"\Frequencies\ATSCPTCFrequency.xml");
+				if (data != null) {
+					IEnumerable<XElement> val = from f in data.Descendants ("Frequencies").Descendants ("Analog").Descendants ("Freq") select f;
+					if (ListAtscAnalog != null) {
+						foreach (var t in ListAtscAnalog) {
+							if (t != null) {
+								var PTC = Convert.ToInt64 (t.PTC);
+								if (val.Any (d => d.Attribute ("PTC") != null && Convert.ToInt32 (d.Attribute ("PTC").Value) == PTC == true)) {
+									var Freq = (from d in val
+												where d.Attribute ("PTC") != null && Convert.ToInt32 (d.Attribute ("PTC").Value) == PTC == true
+												select d).FirstOrDefault ();
+									if (Freq != null)
+										t.Frequency = Convert.ToInt32 (Freq.Value);
+								}
+							}
+						}
+						TempcollcetionAtscChannelData = ListAtscAnalog.ConvertAll (d => (TizenChannelMapEntity)d);
+						dataObject.SaveATV (TempcollcetionAtscChannelData);
+					}
+				}
+			} catch (Exception) {
+				
+				throw new TizenException ("ATSC ATV save in database error.");
+			}
+		}
+
+		public String LoadPowerOnChannel (ChannelMap channelMap, int value)
+		{
+			List<TizenATSCAnalog> PTC = null;
+			bool isValid = true;
+			string returnValue = string.Empty;
+			try {
+				isValid = true;
+				PTC = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
+				returnValue = string.Empty;
+				if (PTC != null && PTC.Count > 0) {
+					//PTC need exist DisplayNumber
+					if (PTC.Any (d => d.PTC.HasValue && d.PTC == value)) {
+						TizenATSCAnalog model = PTC.Where (d => d.PTC.HasValue && d.PTC == value).FirstOrDefault ();
+						if (model != null && model.DisplayNumber.HasValue)
+							returnValue = model.DisplayNumber.ToString ();
+					}
+				}
+			} catch {
+				returnValue = string.Empty;
+			}
+
+			return returnValue;
+		}
+
+		public String SavePowerOnChannel (ChannelMap channelMap, string value)
+		{
+			int iPTC = 0;
+			string iMinorNumber = "0";
+			List<TizenATSCAnalog> PTC = null;
+			try {
+				if (value != null && value != string.Empty) {
+					PTC = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
+					if (PTC != null && PTC.Count () > 0) {
+						if (PTC.Any (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value))) {
+							TizenATSCAnalog model = PTC.Where (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value)).FirstOrDefault ();
+							if (model != null && model.PTC.HasValue  && model.MinorNumber.HasValue) {
+								iPTC = (int)(model.PTC.Value);
+								iMinorNumber = model.MinorNumber.ToString ();
+							}
+						}
+					}
+				}
+			} catch {
+			}
+
+			string returnValue = iPTC.ToString () + "," + iMinorNumber;
+			return returnValue;
+		}
+	}
+}
