@@ -146,6 +146,8 @@ namespace HotelBackend.Tizen.Entity
     {        
         DEFAULT,
         PUBLIC,
-        ROOMTYPE3
+        ROOMTYPE3,
+        HOTELROOM,
+        RF
     }
 }

@@ -139,8 +139,8 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string EPGfolderPath = this.OutputPath + "\\EPG";
-                string epgFilePath = this.OutputPath + "\\EPG\\EPG.xml";
+                string EPGfolderPath = this.OutputPath + TizenConstant.OsPath("\\EPG");
+                string epgFilePath = this.OutputPath + TizenConstant.OsPath("\\EPG\\EPG.xml");
 
 
                 XmlSerializer xsSubmit = new XmlSerializer(epgConfiguration.GetType());

@@ -194,7 +194,7 @@ namespace HotelBackend.Tizen.BLL
                 string title = "title";
                 string last = "Last";
 
-                string filePath = TizenGlobalMember.ApplicationAssemblyPath + "\\TizenConfiguration\\" + this.TizenModelData.ModelConfiguration + factoryExt;
+                string filePath = TizenGlobalMember.ApplicationAssemblyPath + TizenConstant.OsPath("\\TizenConfiguration\\") + this.TizenModelData.ModelConfiguration + factoryExt;
                 if (File.Exists(filePath))
                 {
                     string factoryInfoString = null;

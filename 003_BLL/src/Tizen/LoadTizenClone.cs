@@ -140,19 +140,19 @@ namespace HotelBackend.Tizen.BLL
         private ChannelMap LoadChannelFiles()
         {
             string[] allfiles = Directory.GetFiles(this.CloneInputPath, "*", System.IO.SearchOption.AllDirectories);
-            string serviceDatabaseZipPath = "\\Clone\\tvs-chms\\tvs-chms.zip";
-            string serviceDatabaseFilePath = "\\Clone\\tvs-chms\\tvs-chms";
-            serviceDatabaseZipPath = serviceDatabaseZipPath.Substring(serviceDatabaseZipPath.LastIndexOf(@"\") + 1);
-            serviceDatabaseFilePath = serviceDatabaseFilePath.Substring(serviceDatabaseFilePath.LastIndexOf(@"\") + 1);
+            string serviceDatabaseZipPath = TizenConstant.ServiceDataBaseZipPath;
+            string serviceDatabaseFilePath = TizenConstant.ServiceDataBasePath;
+            serviceDatabaseZipPath = serviceDatabaseZipPath.Substring(serviceDatabaseZipPath.LastIndexOf(TizenConstant.BackSlash) + 1);
+            serviceDatabaseFilePath = serviceDatabaseFilePath.Substring(serviceDatabaseFilePath.LastIndexOf(TizenConstant.BackSlash) + 1);
 
-            string custFile = allfiles.Where(d => d.ToString().Substring(d.LastIndexOf(@"\") + 1) == serviceDatabaseZipPath).FirstOrDefault();
+            string custFile = allfiles.Where(d => d.ToString().Substring(d.LastIndexOf(TizenConstant.BackSlash) + 1) == serviceDatabaseZipPath).FirstOrDefault();
 
             string path = string.Empty;
             string serviceDataBase = string.Empty;
             if (custFile != null)
             {
-                path = custFile.Substring(0, custFile.LastIndexOf(@"\") + 1) + serviceDatabaseFilePath;
-                serviceDataBase = "Data Source=" + path + "\\hotel";
+                path = custFile.Substring(0, custFile.LastIndexOf(TizenConstant.BackSlash) + 1) + serviceDatabaseFilePath;
+                serviceDataBase = "Data Source=" + path + TizenConstant.HotelDataBase;
             }
 
             ILoadChannel loadChannel = null;
@@ -217,9 +217,9 @@ namespace HotelBackend.Tizen.BLL
                         break;
                 }
 
-                TizenHospitalityMenu powerOnChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TizenAIDPowerOnChannelType)
+                TizenHospitalityMenu powerOnChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue)
                                                 .FirstOrDefault();
-                TizenHospitalityMenu powerOnLastChannelDataType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TizenAIDPowerOnLastChannelType)
+                TizenHospitalityMenu powerOnLastChannelDataType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelType)
                                                 .FirstOrDefault();
                 string channelNoToLoad = string.Empty;
                 if (powerOnChannelType != null
@@ -260,18 +260,18 @@ namespace HotelBackend.Tizen.BLL
                     }
                 }
 
-                var tv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TizenAIDPowerOnChannelType);
+                var tv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue);
                 foreach (var item in tv)
                 {
                     item.SelectedValue = channelNoToLoad;
                 }
 
-                if (hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.SOURCEDTV)
-                    && hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.SOURCEDTVPowerOnMode))
+                if (hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelValue)
+                    && hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelType))
                 {
-                    TizenHospitalityMenu sourcedtv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.SOURCEDTV)
+                    TizenHospitalityMenu sourcedtv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue)
                                                  .FirstOrDefault();
-                    TizenHospitalityMenu sourcedtvpoweron = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.SOURCEDTVPowerOnMode)
+                    TizenHospitalityMenu sourcedtvpoweron = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelType)
                                                 .FirstOrDefault();
 
                     string channelNoToLoa = string.Empty;
@@ -300,7 +300,7 @@ namespace HotelBackend.Tizen.BLL
                         }
                     }
 
-                    var tv1 = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.SOURCEDTV);
+                    var tv1 = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
                     foreach (var item in tv1)
                     {
                         item.SelectedValue = channelNoToLoad;
@@ -322,7 +322,7 @@ namespace HotelBackend.Tizen.BLL
             string serverip = string.Empty;
             try
             {
-                string path = this.CloneInputPath + "\\" + this.TizenModelData.ModelSoftWareName + "\\Clone\\vconf\\Vconf.json";
+                string path = this.CloneInputPath + TizenConstant.BackSlash + this.TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone\\vconf\\Vconf.json");
                 string parsed = string.Empty;
                 using (StreamReader reader = new StreamReader(path))
                 {
@@ -359,7 +359,7 @@ namespace HotelBackend.Tizen.BLL
             string serverip = string.Empty;
             try
             {
-                string path = this.CloneInputPath + "\\" + this.TizenModelData.ModelSoftWareName + "\\Clone\\vconf\\Vconf.json";
+                string path = this.CloneInputPath + TizenConstant.BackSlash + this.TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone\\vconf\\Vconf.json");
                 string parsed = string.Empty;
                 using (StreamReader reader = new StreamReader(path))
                 {

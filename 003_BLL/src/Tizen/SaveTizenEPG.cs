@@ -145,7 +145,7 @@ namespace HotelBackend.Tizen.BLL
                 }
 
                 string path = Path.GetDirectoryName(this.CloneOuputPath);
-                string serviceDataBase = "Data Source=" + path + "\\\\tvs-chms\\tvs-chms\\hotel";
+                string serviceDataBase = "Data Source=" + path + TizenConstant.OsPath("\\\\tvs-chms\\tvs-chms\\hotel");
 
                 switch (serviceprovider)
                 {

@@ -188,8 +188,8 @@ namespace HotelBackend.Tizen.BLL
 
                 string serviceDatabaseZipPath = TizenConstant.ServiceDataBaseZipPath;
                 string serviceDatabasePath = TizenConstant.ServiceDataBasePath;
-                serviceDatabaseZipPath = serviceDatabaseZipPath.Substring(serviceDatabaseZipPath.LastIndexOf("\\") + 1);
-                serviceDatabasePath = serviceDatabasePath.Substring(serviceDatabasePath.LastIndexOf("\\") + 1);
+                serviceDatabaseZipPath = serviceDatabaseZipPath.Substring(serviceDatabaseZipPath.LastIndexOf(TizenConstant.BackSlash) + 1);
+                serviceDatabasePath = serviceDatabasePath.Substring(serviceDatabasePath.LastIndexOf(TizenConstant.BackSlash) + 1);
                 string serviceDatabaseZipFile = strFiles.Where(d => d.ToString().Substring(d.LastIndexOf(TizenConstant.BackSlash) + 1) == serviceDatabaseZipPath).FirstOrDefault();
                 string serviceDataBasePath = string.Empty;
                 if (serviceDatabaseZipFile != null)

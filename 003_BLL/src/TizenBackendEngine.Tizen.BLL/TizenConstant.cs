@@ -10,7 +10,7 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public const String FactoryClone = "\\FactoryClone.dat";
+        public static readonly String FactoryClone = OsPath("\\FactoryClone.dat");
         /// <summary>
         /// 
         /// </summary>
@@ -30,7 +30,7 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public const String ATSCFrequencyFolder = "\\Frequencies\\ATSCPTCFrequency.xml";
+        public static readonly String ATSCFrequencyFolder = OsPath("\\Frequencies\\ATSCPTCFrequency.xml");
         /// <summary>
         /// 
         /// </summary>
@@ -98,11 +98,11 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public const string ServiceDataBaseZipPath = "\\Clone\\tvs-chms\\tvs-chms.zip";
+        public static readonly string ServiceDataBaseZipPath = OsPath("\\Clone\\tvs-chms\\tvs-chms.zip");
         /// <summary>
         /// 
         /// </summary>
-        public const string ServiceDataBasePath = "\\Clone\\tvs-chms\\tvs-chms";
+        public static readonly string ServiceDataBasePath = OsPath("\\Clone\\tvs-chms\\tvs-chms");
         /// <summary>
         /// 
         /// </summary>
@@ -114,7 +114,7 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public const string HotelDataBase = "\\hotel";
+        public static readonly string HotelDataBase = OsPath("\\hotel");
         /// <summary>
         /// 
         /// </summary>
@@ -122,15 +122,15 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public const string SatelliteFileTemplate = "\\TizenSatelliteTemplate";
+        public static readonly string SatelliteFileTemplate = OsPath("\\TizenSatelliteTemplate");
         /// <summary>
         /// 
         /// </summary>
-        public const string SatelliteDatabase = "\\sat";
+        public static readonly string SatelliteDatabase = OsPath("\\sat");
         /// <summary>
         /// 
         /// </summary>
-        public const string TizenFactoryService = "\\factory-service";
+        public static readonly string TizenFactoryService = OsPath("\\factory-service");
         /// <summary>
         /// 
         /// </summary>
@@ -142,31 +142,31 @@ namespace HotelBackend.Tizen.BLL
         /// <summary>
         /// 
         /// </summary>
-        public static string TizenCloneTemplate { get { string sCloneTemplate = string.Empty; if (year == "2017") sCloneTemplate = "\\TizenCloneTemplate"; else sCloneTemplate = "\\TizenCloneTemplate2018"; return sCloneTemplate; } set { year = value; } }
+        public static string TizenCloneTemplate { get { string sCloneTemplate = string.Empty; if (year == "2017") sCloneTemplate = "\\TizenCloneTemplate"; else sCloneTemplate = "\\TizenCloneTemplate2018"; return OsPath(sCloneTemplate); } set { year = value; } }
         /// <summary>
         /// 
         /// </summary>
-        public static string ProductCloneInfoFile = "\\ProductCloneInfo.txt";
+        public static string ProductCloneInfoFile = OsPath("\\ProductCloneInfo.txt");
         /// <summary>
         /// 
         /// </summary>
-        public static string ValidatetxtFile = "\\validate.txt";
+        public static string ValidatetxtFile = OsPath("\\validate.txt");
         /// <summary>
         /// 
         /// </summary>
-        public static string VconfJsonFile = "\\Vconf.json";
+        public static string VconfJsonFile = OsPath("\\Vconf.json");
         /// <summary>
         /// 
         /// </summary>
-        public const string BackSlash = @"\";
+        public static readonly string BackSlash = System.IO.Path.DirectorySeparatorChar.ToString();
         /// <summary>
         /// 
         /// </summary>
-        public const string Clone = "\\Clone";
+        public static readonly string Clone = OsPath("\\Clone");
         /// <summary>
         /// 
         /// </summary>
-        public static string SamsungLogo = "\\Logo\\samsung_image.bmp";
+        public static string SamsungLogo = OsPath("\\Logo\\samsung_image.bmp");
         /// <summary>
         /// 
         /// </summary>
@@ -480,5 +480,51 @@ namespace HotelBackend.Tizen.BLL
             Y2016 = 2016
         }
         #endregion "65"
+
+        /// <summary>
+        /// The path written with "\\" under this system's directory separator.
+        /// </summary>
+        public static string OsPath(string path)
+        {
+            return path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        }
+
+        /// <summary>
+        /// Error numbers of the configuration and model information parsers (the numbers of ErrorCodes).
+        /// </summary>
+        public enum Messages
+        {
+            XMLConfigNotExists = (int)ErrorCodes.ER_FACTORY_CLONE_CONFIG_NOT_EXIST,
+            HospitalityXmlParseControl = (int)ErrorCodes.ER_FACTORY_CLONE_CONFIG_READ,
+            HospitalityXmlFactoryParseControl = (int)ErrorCodes.ER_FACTORY_CLONE_CONFIG_XML_READ,
+            HospitalityXmlUpdateControl = (int)ErrorCodes.ER_FACTORY_CLONE_CONFIG_UPDATE_LIST,
+            ModelInfoFileNotFound = (int)ErrorCodes.ER_MODEL_PARSER_EMPTY,
+            ModelInformation_XMLFILEPATHONTFOUND = (int)ErrorCodes.ER_MODEL_PARSER_PATH_NOT_EXIST,
+            ModelInfoXmlParser = (int)ErrorCodes.ER_MODEL_PARSER_READ
+        }
+
+        /// <summary>
+        /// Default special id values.
+        /// </summary>
+        public enum Default
+        {
+            ZERO = 0,
+            TWO_FIVE_FOUR = 254,
+            TWO_FIVE_FIVE = 255
+        }
+
+        /// <summary>
+        /// Error names the 2018 clone load (HotelBackend.Tizen2018.BLL) prints.
+        /// </summary>
+        public enum TizenCloneException
+        {
+            TIZ101 = 101,
+            TIZ102 = 102,
+            TIZ103 = 103,
+            TIZ104 = 104,
+            TIZ117 = 117,
+            TIZ139 = 139,
+            TIZ140 = 140
+        }
     }
 }

@@ -1,5 +1,6 @@
-namespace HotelBackend.Tizen.BLL
+namespace HotelBackend.Tizen.ProductCloneInformation
 {
+    using BLL;
     using System;
     using System.IO;
     using Tizen.Entity;

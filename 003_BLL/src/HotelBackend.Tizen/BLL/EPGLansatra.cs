@@ -124,12 +124,12 @@ namespace HotelBackend.Tizen.BLL
                         String modulation = channel.Attribute("modulation") != null ? channel.Attribute("modulation").Value : string.Empty;
                         switch (modulation)
                         {
-                            case "8VSB": channelMap.Modulation = ((int)TizenModulation.VSB8).GetHashCode(); break;
-                            case "64QAM": channelMap.Modulation = ((int)TizenModulation.QAM64).GetHashCode(); break;
-                            case "QAM64": channelMap.Modulation = ((int)TizenModulation.QAM64).GetHashCode(); break;
-                            case "256QAM": channelMap.Modulation = ((int)TizenModulation.QAM256).GetHashCode(); break;
-                            case "QAM256": channelMap.Modulation = ((int)TizenModulation.QAM256).GetHashCode(); break;
-                            default: channelMap.Modulation = ((int)TizenModulation.VSB8).GetHashCode(); break;
+                            case "8VSB": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_VSB8).GetHashCode(); break;
+                            case "64QAM": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM64).GetHashCode(); break;
+                            case "QAM64": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM64).GetHashCode(); break;
+                            case "256QAM": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM256).GetHashCode(); break;
+                            case "QAM256": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM256).GetHashCode(); break;
+                            default: channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_VSB8).GetHashCode(); break;
                         }
 
                         channelCollection.Add(channelMap);
@@ -142,7 +142,7 @@ namespace HotelBackend.Tizen.BLL
         public override void SaveEPGXML(List<EPGGenre> genreCollection, List<EPGProgrammGuide> programGuideCollection, List<TizenChannelMapEntity> channelMapCollection)
         {
             DataObject.CloseConnection();
-            string saveFilePath = this.OutputPath + "\\EPG.xml";
+            string saveFilePath = this.OutputPath + TizenConstant.OsPath("\\EPG.xml");
 
             if (File.Exists(saveFilePath))
             {

@@ -21,7 +21,7 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string tempPath = inputPath.Substring(0, inputPath.LastIndexOf("\\")) + "\\sat";
+                string tempPath = inputPath.Substring(0, inputPath.LastIndexOf(TizenConstant.BackSlash)) + TizenConstant.SatelliteDatabase;
                 AbstractDataObject dataObject = new HotelDVBDataObject(inputPath);
                 AbstractSatelliteDataObject satDataObject = null;
                 var objFactory = new ChannelFactory(new DVBChannels(), tizenModelInfo.ModelRegion);

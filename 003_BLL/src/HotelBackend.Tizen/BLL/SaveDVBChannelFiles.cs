@@ -21,7 +21,7 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string tempPath = path.Substring(0, path.LastIndexOf("\\")) + "\\sat";
+                string tempPath = path.Substring(0, path.LastIndexOf(TizenConstant.BackSlash)) + TizenConstant.SatelliteDatabase;
                 dataObject = new HotelDVBDataObject(path);
                 var objFactory = new ChannelFactory(new DVBChannels(), tizenModelInfo.ModelRegion);
                 Atv = objFactory.GetATV();

@@ -298,9 +298,9 @@ namespace HotelBackend.Tizen.BLL
             {
 
                 string[] files = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-                if (files.Any(d => d.Contains(@"\Vconf.json")))
+                if (files.Any(d => d.Contains(TizenConstant.VconfJsonFile)))
                 {
-                    vconfPath = files.Where(d => d.Contains(@"\Vconf.json")).FirstOrDefault();
+                    vconfPath = files.Where(d => d.Contains(TizenConstant.VconfJsonFile)).FirstOrDefault();
                 }
 
                 if (!string.IsNullOrEmpty(vconfPath))

@@ -157,7 +157,7 @@ namespace HotelBackend.Tizen.BLL
         {
             DataObject.CloseConnection();
 
-            string fileName = OutputPath + "\\EPG.xml";
+            string fileName = OutputPath + TizenConstant.OsPath("\\EPG.xml");
             if (File.Exists(fileName))
             {
                 File.Delete(fileName);

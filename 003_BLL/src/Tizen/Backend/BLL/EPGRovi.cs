@@ -93,22 +93,22 @@ namespace HotelBackend.Tizen.BLL
                         switch (modulationStr)
                         {
                             case "8VSB":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.VSB8.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8.GetHashCode();
                                 break;
                             case "64QAM":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.QAM64.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64.GetHashCode();
                                 break;
                             case "QAM64":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.QAM64.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64.GetHashCode();
                                 break;
                             case "256QAM":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.QAM256.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256.GetHashCode();
                                 break;
                             case "QAM256":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.QAM256.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256.GetHashCode();
                                 break;
                             default:
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.VSB8.GetHashCode(); // default VSB 8 support
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8.GetHashCode(); // default VSB 8 support
                                 break;
                         }
 
@@ -124,7 +124,7 @@ namespace HotelBackend.Tizen.BLL
         {
             DataObject.CloseConnection();
 
-            string fileName = OutputPath + "\\EPG.xml";
+            string fileName = OutputPath + TizenConstant.OsPath("\\EPG.xml");
             if (File.Exists(fileName))
             {
                 File.Delete(fileName);

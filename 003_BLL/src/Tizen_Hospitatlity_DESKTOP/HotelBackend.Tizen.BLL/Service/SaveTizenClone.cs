@@ -553,7 +553,7 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string vconfFilepath = CloneOuputPath + "\\" + TizenModelData.ModelSoftWareName + "\\Clone" + "\\vconf" + "\\Vconf.json";
+                string vconfFilepath = CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone" + "\\vconf" + "\\Vconf.json");
 
                 string jsonString = string.Empty;
 
@@ -592,7 +592,7 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string vconfFilepath = CloneOuputPath + "\\" + TizenModelData.ModelSoftWareName + "\\Clone" + "\\vconf" + "\\Vconf.json";
+                string vconfFilepath = CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone" + "\\vconf" + "\\Vconf.json");
 
                 string jsonString = string.Empty;
 
@@ -686,16 +686,16 @@ namespace HotelBackend.Tizen.BLL
             {
                 if (tizenXMLConfigColl.Logo != null && tizenXMLConfigColl.Logo !=string.Empty)
                 {
-                    string dynamicCloneOutPutPath = CloneOuputPath + "\\" + TizenModelData.ModelSoftWareName + "\\Clone";
+                    string dynamicCloneOutPutPath = CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.Clone;
 
-                    if(!Directory.Exists(dynamicCloneOutPutPath + @"\Logo"))
+                    if(!Directory.Exists(dynamicCloneOutPutPath + TizenConstant.OsPath(@"\Logo")))
                     {
-                        Directory.CreateDirectory(dynamicCloneOutPutPath + @"\Logo");
+                        Directory.CreateDirectory(dynamicCloneOutPutPath + TizenConstant.OsPath(@"\Logo"));
                     }
 
                     if (File.Exists(tizenXMLConfigColl.Logo))
                     {
-                        File.Copy(tizenXMLConfigColl.Logo, dynamicCloneOutPutPath + TizenConstant.QuavilorLogo, true);
+                        File.Copy(tizenXMLConfigColl.Logo, dynamicCloneOutPutPath + TizenConstant.SamsungLogo, true);
                     }
 
                 }

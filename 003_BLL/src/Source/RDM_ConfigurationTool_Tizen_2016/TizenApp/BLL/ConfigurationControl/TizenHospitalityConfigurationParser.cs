@@ -46,7 +46,7 @@ namespace HotelBackend.Tizen.BLL
                 if (ModelInformation.ModelName == null) throw new TizenException(modelNameNull);
 
                 //Create hospitality xml file path
-                string tizenConfigFilePath = TizenGlobalMember.ApplicationAssemblyPath + "\\TizenConfiguration\\" + ModelInformation.ModelConfiguration + ".xml";
+                string tizenConfigFilePath = TizenGlobalMember.ApplicationAssemblyPath + TizenConstant.OsPath("\\TizenConfiguration\\") + ModelInformation.ModelConfiguration + ".xml";
 
                 //If xml file not exists then show error
                 if (!File.Exists(tizenConfigFilePath)) throw new TizenException(((int)TizenConstant.Messages.XMLConfigNotExists).ToString());
@@ -181,7 +181,7 @@ namespace HotelBackend.Tizen.BLL
 
                 if (hospitalityMenuItem != null && hospitalityMenuItem.SelectedValue != null && hospitalityMenuItem.SelectedValue == "1")
                 {
-                    TizenHospitalityMenu hospitalityMenuItemForBootSource = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.STARTUPSRC).FirstOrDefault();
+                    TizenHospitalityMenu hospitalityMenuItemForBootSource = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_POWER_ON_SOURCE).FirstOrDefault();
                     if (hospitalityMenuItemForBootSource != null)
                     {
                         hospitalityMenuItemForBootSource.SelectedValue = "4";
@@ -224,12 +224,12 @@ namespace HotelBackend.Tizen.BLL
                             }
                         }
 
-                        hospitalityMenuItemSecurityPassword.SpecialId = (int)TizenSpecialIDs.SECURITYPASSWORD;
+                        hospitalityMenuItemSecurityPassword.SpecialId = (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_INPUT;
                         hospitalityMenuItemSecurityPassword.SelectedValue = securityValue.Trim();
 
-                        if (HospitalityMenuList.Any(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORD))
+                        if (HospitalityMenuList.Any(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_INPUT))
                         {
-                            TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORD).FirstOrDefault();
+                            TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_INPUT).FirstOrDefault();
                             if (hospitalityMenuItem != null) hospitalityMenuItem.SelectedValue = securityValue.Trim();
                         }
                         else
@@ -240,14 +240,14 @@ namespace HotelBackend.Tizen.BLL
                 }
                 else
                 {
-                    if (HospitalityMenuList.Exists(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORDKEY))
+                    if (HospitalityMenuList.Exists(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_SETTING))
                     {
-                        TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORDKEY).FirstOrDefault();
+                        TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_SETTING).FirstOrDefault();
                         HospitalityMenuList.Remove(hospitalityMenuItem);
                     }
-                    if (HospitalityMenuList.Exists(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORD))
+                    if (HospitalityMenuList.Exists(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_INPUT))
                     {
-                        TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.SECURITYPASSWORD).FirstOrDefault();
+                        TizenHospitalityMenu hospitalityMenuItem = HospitalityMenuList.Where(d => d.SpecialId == (int)TizenSpecialIDs.ID_HOTEL_SECURITY_MODE_PWD_INPUT).FirstOrDefault();
                         HospitalityMenuList.Remove(hospitalityMenuItem);
                     }
                 }

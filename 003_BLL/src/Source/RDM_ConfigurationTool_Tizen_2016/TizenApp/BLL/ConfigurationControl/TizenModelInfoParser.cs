@@ -36,7 +36,7 @@ namespace HotelBackend.Tizen.BLL
                 string softwareName = modelInformationObject.ModelSoftWareName;
                 modelInformationObject.Modelstandard = "DVB";
 
-                string xmlPath = TizenGlobalMember.ApplicationAssemblyPath + "\\TizenConfiguration\\ModelInfoTizen.xml";
+                string xmlPath = TizenGlobalMember.ApplicationAssemblyPath + TizenConstant.OsPath("\\TizenConfiguration\\ModelInfoTizen.xml");
                 TizenConstant.Region reg = (TizenConstant.Region)Enum.Parse(typeof(TizenConstant.Region), modelInformationObject.ModelRegion);
 
                 if (!(System.IO.File.Exists(xmlPath)))
