@@ -2,6 +2,7 @@ namespace HotelBackend.Tizen
 {
     using System;
     using HotelBackend.Tizen.BLL;
+    using HotelBackend.Tizen2018.BLL;
 
     /// <summary>
     /// Starts one back-end job from a command word and the job's constructor arguments.
@@ -10,6 +11,7 @@ namespace HotelBackend.Tizen
     {
         private const string Usage =
             "usage: HotelBackend.Tizen.exe load <inputDir> <outputXml>\n" +
+            "       HotelBackend.Tizen.exe load2018 <inputDir> <outputXml>\n" +
             "       HotelBackend.Tizen.exe save <inputXml> <outputDir>\n" +
             "       HotelBackend.Tizen.exe epg <year> <model> <inputEpgXml> <outputDir> <ipgType>\n" +
             "       HotelBackend.Tizen.exe properties <region> <model> <swName> <outputXml>";
@@ -23,6 +25,8 @@ namespace HotelBackend.Tizen
             {
                 case "load" when args.Length == 3:
                     return new LoadTizenClone(args[1], args[2]).Execute();
+                case "load2018" when args.Length == 3:
+                    return new LoadTizenClone2018(args[1], args[2]).Execute();
                 case "save" when args.Length == 3:
                     return new SaveTizenClone(args[1], args[2]).Execute();
                 case "epg" when args.Length == 6:

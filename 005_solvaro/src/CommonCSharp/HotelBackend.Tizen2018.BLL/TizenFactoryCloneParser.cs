@@ -316,9 +316,9 @@ namespace HotelBackend.Tizen2018.BLL
             try
             {
                 string[] allFiles = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-                if (allFiles != null && allFiles.Any(d => d.Contains ("\\Vconf.json")))
+                if (allFiles != null && allFiles.Any(d => d.Contains (TizenConstant.VconfJsonFile)))
                 {
-                    vConfJsonPath = allFiles.Where(d => d.Contains("\\Vconf.json")).FirstOrDefault();
+                    vConfJsonPath = allFiles.Where(d => d.Contains(TizenConstant.VconfJsonFile)).FirstOrDefault();
                 }
 
                 if (vConfJsonPath != string.Empty && vConfJsonPath != null)

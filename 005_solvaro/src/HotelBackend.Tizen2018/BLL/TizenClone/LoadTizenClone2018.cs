@@ -8,7 +8,7 @@ using System.Linq;
 namespace HotelBackend.Tizen2018.BLL
 {
     #region  LoadCloneClass
-    public class LoadTizenClone2018 : TizenClone2018
+    public class LoadTizenClone2018 : TizenClone
     {
         private GenerateXML generateXML = null;
 
@@ -125,14 +125,14 @@ namespace HotelBackend.Tizen2018.BLL
             search_filename = search_filename.Substring(search_filename.LastIndexOf(@"\") + 1);
             folderPath = folderPath.Substring(folderPath.LastIndexOf(@"\") + 1);
             AllFiles = System.IO.Directory.GetFiles(CloneInputPath, "*", System.IO.SearchOption.AllDirectories);
-            var zipFile = AllFiles.Where(d => d.ToString().Substring(d.LastIndexOf(@"\") + 1) == search_filename).FirstOrDefault();
+            var zipFile = AllFiles.Where(d => d.ToString().Substring(d.LastIndexOf(TizenConstant.BackSlash) + 1) == search_filename).FirstOrDefault();
             string sDatbasePath = string.Empty;
             string connectionString = string.Empty;
 
             if (zipFile != null)
             {
-                sDatbasePath = zipFile.Substring(0, zipFile.LastIndexOf(@"\") + 1) + folderPath;
-                connectionString = @"Data Source=" + sDatbasePath + @"\hotel";
+                sDatbasePath = zipFile.Substring(0, zipFile.LastIndexOf(TizenConstant.BackSlash) + 1) + folderPath;
+                connectionString = @"Data Source=" + sDatbasePath + TizenConstant.HotelDataBase;
             }
             ILoadChannel objChannelFactory = null;
 
@@ -305,7 +305,7 @@ namespace HotelBackend.Tizen2018.BLL
             string dataValue = string.Empty;
             try
             {
-                string vconfpath = CloneInputPath + "\\" + TizenModelData.ModelSoftWareName + "\\Clone\\vconf\\Vconf.json";
+                string vconfpath = CloneInputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone\\vconf\\Vconf.json");
                 string jsonValue = string.Empty;
                 using (StreamReader r = new StreamReader(vconfpath))
                 {
@@ -341,7 +341,7 @@ namespace HotelBackend.Tizen2018.BLL
             string dataValue = string.Empty;
             try
             {
-                string vconfpath = CloneInputPath + "\\" + TizenModelData.ModelSoftWareName + "\\Clone\\vconf\\Vconf.json";
+                string vconfpath = CloneInputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.OsPath("\\Clone\\vconf\\Vconf.json");
                 string jsonValue = string.Empty;
                 using (StreamReader r = new StreamReader(vconfpath))
                 {

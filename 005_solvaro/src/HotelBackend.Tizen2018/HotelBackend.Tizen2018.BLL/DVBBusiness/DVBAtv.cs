@@ -15,13 +15,13 @@ namespace HotelBackend.Tizen2018.BLL
         /// <summary>
         /// dataObject holder
         /// </summary>
-        private Tizen2018.BLL.DataObject.AbstractHotelDataObject dataObject;
+        private AbstractHotelDataObject dataObject;
 
         /// <summary>
         /// set data Object
         /// </summary>
         /// <param name="abstractDataObject">data object</param>
-        public void SetDataObject(Tizen2018.BLL.DataObject.AbstractHotelDataObject abstractDataObject)
+        public void SetDataObject(AbstractHotelDataObject abstractDataObject)
         {
             this.dataObject = abstractDataObject;
         }

@@ -13,13 +13,13 @@ namespace HotelBackend.Tizen2018.BLL
         /// <summary>
         /// Hotel Data Object
         /// </summary>
-        private Tizen2018.BLL.DataObject.AbstractHotelDataObject dataObject;
+        private AbstractHotelDataObject dataObject;
 
         /// <summary>
         /// Set Hotel Data Object
         /// </summary>
         /// <param name="abstractDataObject"></param>
-        public void SetDataObject(Tizen2018.BLL.DataObject.AbstractHotelDataObject abstractDataObject)
+        public void SetDataObject(AbstractHotelDataObject abstractDataObject)
         {
             this.dataObject = abstractDataObject;
         }

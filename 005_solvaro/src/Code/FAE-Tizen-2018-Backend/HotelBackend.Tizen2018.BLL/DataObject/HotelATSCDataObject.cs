@@ -6,7 +6,7 @@ using System.Text;
 
 namespace HotelBackend.Tizen2018.BLL.DataObject
 {
-    public class HotelATSCDataObject : AbstractHotelDataObject
+    public class HotelATSCDataObject : AbstractDataObject
     {
         #region Constructor Declaration   
         public HotelATSCDataObject(string conn) : base(conn)
