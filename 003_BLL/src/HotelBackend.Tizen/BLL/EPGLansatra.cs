@@ -216,7 +216,7 @@ namespace HotelBackend.Tizen.BLL
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 1, Freq = 75 });
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 2, Freq = 57 });
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 5, Freq = 79 });
-            tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 7, Freq = 117 });
+            tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 7, Freq = 177 });
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 14, Freq = 123 });
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 23, Freq = 219 });
             tizenCablePTCFreq.Add(new TizenCablePTCFreq() { Ptc = 95, Freq = 93 });
