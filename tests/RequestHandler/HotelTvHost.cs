@@ -131,10 +131,10 @@ namespace HotelBackend.Tests.RequestHandler
             return JObject.Parse(new WebClient().DownloadString(CmsUrl + "control/state"));
         }
 
-        /// <summary>waits up to 15 s (the module polls every 4, 5 and 25 s) until the condition holds</summary>
+        /// <summary>waits up to 60 s (the module polls every 4, 5 and 25 s) until the condition holds</summary>
         public static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 60 && !condition(); i++)
+            for (int i = 0; i < 240 && !condition(); i++)
             {
                 Thread.Sleep(250);
             }
