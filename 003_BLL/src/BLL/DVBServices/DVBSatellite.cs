@@ -285,7 +285,7 @@ namespace HotelBackend.Tizen.BLL
                             {
                                 channelNum = tizenDvbsatCollection.Max(d => d.ChannelNum) + 1;
                             }
-                            short serID = Convert.ToInt16(tizenDvbsatEntity.ProgramNumber);
+                            int serID = Convert.ToInt32(tizenDvbsatEntity.ProgramNumber);
                             strPowerChannel = ((serID << 16) + channelNum).ToString();
                             strPowerChannel = strPowerChannel + "," + tizenDvbsatEntity.MinorNumber;
                         }
