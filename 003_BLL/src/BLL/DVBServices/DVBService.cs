@@ -123,8 +123,8 @@ namespace HotelBackend.Tizen.BLL
                     TizenDVBIPTV dvbiptvEntity = tizenDvbipTvCollection.Where(d => d.DisplayNumber1 == Convert.ToInt64(value)).FirstOrDefault();
                     if (dvbiptvEntity != null)
                     {
-                        int serID = Convert.ToInt16(dvbiptvEntity.ProgramNumber);
-                        int ptcno = Convert.ToInt16(dvbiptvEntity.PTC);
+                        int serID = Convert.ToUInt16(dvbiptvEntity.ProgramNumber);
+                        int ptcno = Convert.ToUInt16(dvbiptvEntity.PTC);
                         result = (serID << 16) + ptcno;
                         subchannel = dvbiptvEntity.MinorNumber.ToString();
                     }
