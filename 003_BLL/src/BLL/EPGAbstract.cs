@@ -173,6 +173,7 @@ namespace HotelBackend.Tizen.BLL
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
