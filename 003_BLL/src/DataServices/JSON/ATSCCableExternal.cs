@@ -132,7 +132,7 @@ namespace HotelBackend.Tizen.BLL
                 for (int j = 0; j < resultValue.Count(); j++)
                 {
                     string inputSource = string.Empty;
-                    switch (resultValue[j].Source.ToUpper())
+                    switch ((resultValue[j].Source ?? string.Empty).ToUpper())
                     {
                         case "TV":
                             inputSource = "0"; // TV

@@ -117,7 +117,7 @@ namespace HotelBackend.Tizen2018.BLL
 				if (ListAtscExternalData != null) {
 					for (int i = 0; i < ListAtscExternalData.Count(); i++) {
 						string sourcename = string.Empty;
-						switch (ListAtscExternalData [i].Source.ToUpper ()) {
+						switch ((ListAtscExternalData [i].Source ?? string.Empty).ToUpper ()) {
 						case "TV":
 							sourcename = "0";
 							break;
