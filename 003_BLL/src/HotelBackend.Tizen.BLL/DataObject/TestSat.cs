@@ -119,7 +119,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                         dvb.Frequency = satRecord.tpFreq/1000.0f;
                         dvb.SymbolRate = satRecord.tpSr;
                         dvb.Polarization = (int)(satRecord.tpPol);
-                        dvb.FEC = (int)satRecord.tpFec;
+                        if (satRecord.tpFec.HasValue)
+                            dvb.FEC = (int)satRecord.tpFec.Value;
                         if (satList.Any(d => d.satId == satRecord.satId))
                         {
                             SAT satelliteRecord = satList.Where(d => d.satId == satRecord.satId).FirstOrDefault();
@@ -184,6 +185,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
