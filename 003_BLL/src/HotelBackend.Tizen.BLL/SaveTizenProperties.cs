@@ -76,10 +76,6 @@ namespace HotelBackend.Tizen.BLL
                 returnValue = -1;
                 Console.WriteLine(ErrorOutput.TizenSavePropertiesError);
             }
-            finally
-            {
-                returnValue = 0;
-            }
 
             return returnValue;
         }
@@ -287,9 +283,10 @@ namespace HotelBackend.Tizen.BLL
                 IChannelAntenna antenna = channelFactory.GetChannelAntenna();
 
                 ChannelProperties channelObj = antenna.GetChannelProperties();
+                bool ipDigital = this.PropertiesXML.Channel.IPDigital == 1;
                 this.PropertiesXML.Channel = channelObj;
 
-                if (this.TizenModelData.IsSmart)
+                if (this.TizenModelData.IsSmart || ipDigital)
                     this.PropertiesXML.Channel.IPDigital = Convert.ToByte(1);
 
                 this.PropertiesXML.parameters.Air.ATVFrequencies = atv.Frequency(this.TizenModelData.ModelLocalSet);
@@ -352,7 +349,7 @@ namespace HotelBackend.Tizen.BLL
                 }
 
                 string xmlString = builder.ToString().Replace(fl, string.Empty).Replace(lf, string.Empty);
-                xmlString = builder.ToString().Replace(fstart, string.Empty).Replace(fend, string.Empty).Replace(FIend, fstart).Replace(FIstart, fend).Trim();
+                xmlString = xmlString.Replace(fstart, string.Empty).Replace(fend, string.Empty).Replace(FIend, fstart).Replace(FIstart, fend).Trim();
 
                 string outputDir = System.IO.Path.GetDirectoryName(this.CloneOuputPath);
                 if (!Directory.Exists(outputDir))
