@@ -186,8 +186,8 @@ namespace HotelBackend.Tizen.BLL
                 {
                     Epg.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     var programs = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
-                    var programs1 = programs.Select(c => { c.ChannelId = channel.IPGChannelId.ToString(); return c; }).ToList();
-                    Epg.ProgramInfo = programs.ConvertAll(new Converter<EPGProgrammGuide, EPGProgrammGuide>(b => (EPGProgrammGuide)b));
+                    var programs1 = programs.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
+                    Epg.ProgramInfo = programs1.ConvertAll(new Converter<EPGProgrammGuide, EPGProgrammGuide>(b => (EPGProgrammGuide)b));
 
                 }
                 epgDataCollection.Add(Epg);
