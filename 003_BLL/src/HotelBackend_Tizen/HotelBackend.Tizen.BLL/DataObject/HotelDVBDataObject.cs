@@ -60,7 +60,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return channelMapEntityList;
@@ -517,6 +517,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                              if (srvRec != null)
                              {
                                  srvRec.major = dvbAnalog.DisplayNumber;
+                                 srvRec.minor = dvbAnalog.MinorNumber;
+                                 srvRec.hidden = Convert.ToBoolean(dvbAnalog.Hidden);
                                  srvRec.progNum = dvbAnalog.ProgramNumber;
                                  srvRec.srvName = dvbAnalog.ChannelName;
                                  hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
@@ -565,7 +567,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
              }
              catch (Exception ex)
              {
-
+                 throw;
              }
         }
 
@@ -775,7 +777,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -1955,7 +1957,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
-
+                throw;
             }
         }
 
