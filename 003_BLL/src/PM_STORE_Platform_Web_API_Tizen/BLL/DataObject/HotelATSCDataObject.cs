@@ -247,7 +247,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                                        Url = (from iptvUrl in srvIPTVList where iptvUrl.srvId == (a.srv.srvId) select (iptvUrl.htlIp).ToString()).FirstOrDefault(),
                                                        IPPort = (from iptvUrl in srvIPTVList where iptvUrl.srvId == (a.srv.srvId) select (iptvUrl.htlPort).ToString()).FirstOrDefault(),
                                                        DRM = ((from iptv in srvIPTVList
-                                                               where iptv.htlPort != string.Empty
+                                                               where iptv.srvId == (a.srv.srvId)
                                                                select (iptv.htlIp).ToString()
                                                                 ).Count() > 0) ? (
                                                         ((from iptvUrl in srvIPTVList
@@ -283,7 +283,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
 
                 CHENTITYCollection = iPTVCollect.ConvertAll(new Converter<TizenATSCIPTV, TizenChannelMapEntity>(d => d));
             }
-            catch(Exception){  }
+            catch(Exception){ throw; }
 
             return CHENTITYCollection;
         }
@@ -517,6 +517,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                             {
                                 _srv.major = atscAnalog.DisplayNumber;
                                 _srv.srvName = atscAnalog.ChannelName;
+                                _srv.hidden = Convert.ToBoolean((atscAnalog.Hidden));
                                 hotelEntities.Entry(_srv).State = System.Data.Entity.EntityState.Modified;
 
                                 hotelEntities.SaveChanges();
@@ -567,6 +568,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
+                throw;
             }
             
 
@@ -751,6 +753,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 _srv.major = atscDigital.DisplayNumber1;
                                 _srv.minor = atscDigital.DisplayNumber2;
                                 _srv.srvName = atscDigital.ChannelName;
+                                _srv.progNum = atscDigital.ProgramNumber;
+                                _srv.hidden = Convert.ToBoolean((atscDigital.Hidden));
                                 hotelEntities.Entry(_srv).State = System.Data.Entity.EntityState.Modified;
 
                                 hotelEntities.SaveChanges();
@@ -800,6 +804,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1033,6 +1038,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1272,7 +1278,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                     
                 }
             }
-            catch (Exception){ }
+            catch (Exception){ throw; }
         }
 
         public override void SaveSDTV(List<TizenChannelMapEntity> channelMapEntityColl)
@@ -1554,6 +1560,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1785,7 +1792,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                     
                 }
             }
-            catch { }
+            catch { throw; }
         }
 
         private void InsertReocrdInBank(long serviceId, byte favourites)
