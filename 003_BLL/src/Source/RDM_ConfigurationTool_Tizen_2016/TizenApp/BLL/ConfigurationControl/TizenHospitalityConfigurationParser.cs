@@ -102,7 +102,8 @@ namespace HotelBackend.Tizen.BLL
 
                 for (int index = 0; index < list.Count; index++)
                 {
-                    XmlElement tizenSpecialIDs = (XmlElement)list[index];
+                    XmlElement tizenSpecialIDs = list[index] as XmlElement;
+                    if (tizenSpecialIDs == null) continue;
 
                     //If data is interactive type then goto next node
                     if (tizenSpecialIDs.Attributes[factoryAttributeMode].Value.ToUpper() == interactiveString) continue;
