@@ -92,7 +92,7 @@ namespace HotelBackend.Tizen.BLL
                         modelInformationObject.ModelYear = item.year;
                         modelInformationObject.ModelName = item.modelName;
                         modelInformationObject.ModelConfiguration = item.configurationName;
-                        modelInformationObject.IsSatellite = Convert.ToBoolean(item.isSatellite);
+                        modelInformationObject.IsSatellite = !string.IsNullOrEmpty(item.isSatellite) && Convert.ToBoolean(item.isSatellite);
                         modelInformationObject.TunnerValue = item.tunnerValue;
                         break;
                     }
