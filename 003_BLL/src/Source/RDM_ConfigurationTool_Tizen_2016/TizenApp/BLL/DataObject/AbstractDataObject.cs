@@ -63,6 +63,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -140,6 +141,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
                
             }
         }
