@@ -284,18 +284,19 @@ namespace HotelBackend.Tizen.BLL
                         {
                             case "0":
                                 var dtv = channelFactory.GetDTV();
-                                channelNoToLoad = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                channelNoToLoa = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
                                 break;
                             case "1":
                                 var cdtv = channelFactory.GetCDTV();
-                                channelNoToLoad = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                channelNoToLoa = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
                                 break;
                             case "2":
                                 var sdtv = channelFactory.GetSDTV();
+                                channelNoToLoa = sdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
                                 break;
                             default:
                                 var def = channelFactory.GetDTV();
-                                channelNoToLoad = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                channelNoToLoa = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
                                 break;
                         }
                     }
@@ -303,7 +304,7 @@ namespace HotelBackend.Tizen.BLL
                     var tv1 = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
                     foreach (var item in tv1)
                     {
-                        item.SelectedValue = channelNoToLoad;
+                        item.SelectedValue = channelNoToLoa;
                     }
                 }
             }
