@@ -78,7 +78,7 @@ namespace HotelBackend.Tests.Tizen
                 Console.SetOut(console);
             }
 
-            Assert.Equal(0, result);
+            Assert.Equal(-1, result);
             Assert.Contains("120", printed.ToString().Split('\n').Select(line => line.Trim()));
             Assert.False(File.Exists(Path.Combine(output, "EPG", "EPG.xml")));
         }

@@ -54,10 +54,6 @@ namespace HotelBackend.Tizen.BLL
                 result = -1;
                 Console.WriteLine(((int)TizenExceptionCode.UnkownError).ToString());
             }
-            finally
-            {
-                result = 0;
-            }
 
             return result;
         }
