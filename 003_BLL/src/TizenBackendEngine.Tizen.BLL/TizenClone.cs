@@ -160,7 +160,8 @@ namespace HotelBackend.Tizen.BLL
                 if (TizenModelData.IsSatellite)
                 {
                     string sourcePath1 = TizenGlobalMember.ApplicationAssemblyPath + TizenConstant.SatelliteFileTemplate + TizenConstant.SatelliteDatabase;
-                    File.Copy(sourcePath1, CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.Clone + TizenConstant.ServiceDataBasePath + TizenConstant.SatelliteDatabase);
+                    if (!File.Exists(CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.Clone + TizenConstant.ServiceDataBasePath + TizenConstant.SatelliteDatabase))
+                        File.Copy(sourcePath1, CloneOuputPath + TizenConstant.BackSlash + TizenModelData.ModelSoftWareName + TizenConstant.Clone + TizenConstant.ServiceDataBasePath + TizenConstant.SatelliteDatabase);
                 }
 
                 DynamicCloneOutputPath = destPath + TizenConstant.Clone;
