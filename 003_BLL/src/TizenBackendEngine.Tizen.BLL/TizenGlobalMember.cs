@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.IO;
+using System.Globalization;
 
 namespace HotelBackend.Tizen.BLL
 {
@@ -96,13 +97,13 @@ namespace HotelBackend.Tizen.BLL
             {
                 string temp = "0";
                 Decimal num = Convert.ToDecimal(ptc) + Convert.ToDecimal(freq) + Convert.ToChar(freqType);
-                if (num.ToString().IndexOf(".") != -1)
+                if (num.ToString(CultureInfo.InvariantCulture).IndexOf(".") != -1)
                 {
-                    temp = num.ToString().Substring(0, num.ToString().IndexOf("."));
+                    temp = num.ToString(CultureInfo.InvariantCulture).Substring(0, num.ToString(CultureInfo.InvariantCulture).IndexOf("."));
                 }
                 else
                 {
-                    temp = num.ToString();
+                    temp = num.ToString(CultureInfo.InvariantCulture);
                 }
                 crc = (byte)int.Parse(temp);
             }
