@@ -154,7 +154,7 @@ namespace HotelBackend.Tizen.BLL
 
                     if (itemProgrm != null)
                     {
-                        ptcNumber = itemProgrm.MajorNumber.Value;
+                        ptcNumber = itemProgrm.PTC.Value;
                         minorNumber = itemProgrm.MinorNumber.ToString();
                     }
                 }
