@@ -127,11 +127,17 @@ namespace Hotel_TV_Request_Handler
             }
             catch (Exception ex)
             {
-                DateTime time = DateTime.UtcNow;
-                using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                try
                 {
-                    sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "ProcessTimer", ex.ToString());
-                    sw.Close();
+                    DateTime time = DateTime.UtcNow;
+                    using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                    {
+                        sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "ProcessTimer", ex.ToString());
+                        sw.Close();
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
         }
