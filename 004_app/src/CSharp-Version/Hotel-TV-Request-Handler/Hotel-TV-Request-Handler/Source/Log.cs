@@ -38,7 +38,7 @@ namespace Hotel_TV_Request_Handler
                         sw.WriteLine("[{0}][INFO] - {1}", time, message);
                     }
                 }
-                catch(UnauthorizedAccessException ex)
+                catch(Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
                 {
                     Log.__LogString(typeof(WSRMLog).Name, ex.Message);
 
