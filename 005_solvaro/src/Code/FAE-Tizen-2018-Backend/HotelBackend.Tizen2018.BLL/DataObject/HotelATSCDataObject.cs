@@ -610,6 +610,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                             {
                                 existingSrv.major = atscAnalog.DisplayNumber;
                                 existingSrv.srvName = atscAnalog.ChannelName;
+                                existingSrv.hidden = Convert.ToBoolean(atscAnalog.Hidden);
                                 hotelEntities.Entry(existingSrv).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = existingSrv.srvId;
@@ -656,6 +657,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -872,6 +874,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1310,6 +1313,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             catch (Exception e)
             {
                 e.ToString();
+                throw;
             }
         }
 
@@ -1569,6 +1573,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
