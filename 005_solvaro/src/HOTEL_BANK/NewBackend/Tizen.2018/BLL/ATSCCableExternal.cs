@@ -158,6 +158,7 @@ namespace HotelBackend.Tizen2018.BLL
 					TempcollcetionAtscChannelData = ListAtscExternalData.ConvertAll (d => (TizenChannelMapEntity)d);
 				}
 			} catch {
+				throw;
 			}
 			return TempcollcetionAtscChannelData;
 		}	
