@@ -164,7 +164,7 @@ namespace HotelBackend.Tizen2018.BLL
                     for (int i = 0; i < dvbExternal.Count(); i++)
                     {
                         string strSource = string.Empty;
-                        switch (dvbExternal[i].Source.ToUpper())
+                        switch ((dvbExternal[i].Source ?? string.Empty).ToUpper())
                         {
                             case "TV":
                                 strSource = "0";
