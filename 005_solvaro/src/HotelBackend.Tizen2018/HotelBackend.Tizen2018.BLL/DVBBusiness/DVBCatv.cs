@@ -165,7 +165,7 @@ namespace HotelBackend.Tizen2018.BLL
                         TizenDVBAnalog ele = ChannelInfoList.Where(d => d.ProgramNumber.HasValue && d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault() as TizenDVBAnalog;
                         if (ele != null)
                         {
-                            fullPTC = Convert.ToInt64(ele.MajorNumber);
+                            fullPTC = Convert.ToInt64(ele.PTC);
                             MinorNum = ele.MinorNumber.ToString();
                         }
                     }
