@@ -109,7 +109,7 @@ namespace HotelBackend.Tizen2018.BLL
                         if (dtvChannel != null)
                         {
                             long frequency = Convert.ToInt64(dtvChannel.Frequency);
-                            int pNo = Convert.ToInt16(dtvChannel.ProgramNumber);
+                            int pNo = Convert.ToUInt16(dtvChannel.ProgramNumber);
                             int ptc = 0;
                             if (dtvChannel.PTC != null)
                                 ptc = Convert.ToInt16(dtvChannel.PTC);
