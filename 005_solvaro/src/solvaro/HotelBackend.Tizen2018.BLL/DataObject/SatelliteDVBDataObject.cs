@@ -141,6 +141,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
             }
 
 
