@@ -159,7 +159,7 @@ namespace HotelBackend.Tizen.BLL
                 {
                     strSourceValue = string.Empty;
 
-                    switch (objTizenList[i].Source.ToUpper())
+                    switch ((objTizenList[i].Source ?? string.Empty).ToUpper())
                     {
                         case "TV":
                             strSourceValue = "0";
