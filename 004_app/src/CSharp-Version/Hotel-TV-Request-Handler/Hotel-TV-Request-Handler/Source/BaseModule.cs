@@ -157,11 +157,17 @@ namespace Hotel_TV_Request_Handler
             }
             catch (Exception ex)
             {
-                DateTime time = DateTime.UtcNow;
-                using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                try
                 {
-                    sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "UpdateReverseCommands", ex.ToString());
-                    sw.Close();
+                    DateTime time = DateTime.UtcNow;
+                    using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                    {
+                        sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "UpdateReverseCommands", ex.ToString());
+                        sw.Close();
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
         }
@@ -184,11 +190,17 @@ namespace Hotel_TV_Request_Handler
             }
             catch (Exception ex)
             {
-                DateTime time = DateTime.UtcNow;
-                using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                try
                 {
-                    sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "UpdateTVsList", ex.ToString());
-                    sw.Close();
+                    DateTime time = DateTime.UtcNow;
+                    using (StreamWriter sw = new StreamWriter(@"C:\log\exception.log", true))
+                    {
+                        sw.WriteLine("{0}: <{1}> {2}", time.ToString("yyyy-MM-dd HH:mm:ss"), "UpdateTVsList", ex.ToString());
+                        sw.Close();
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
         }
