@@ -85,7 +85,7 @@ namespace HotelBackend.Tizen.BLL
                    TizenATSCIPTV tizenATSCIPTV = list.Where((TizenATSCIPTV d) => d.DisplayNumber1 == Convert.ToInt64(value)).FirstOrDefault<TizenATSCIPTV>();
                    if (tizenATSCIPTV != null)
                    {
-                       int num = Convert.ToInt16(tizenATSCIPTV.ProgramNumber);
+                       int num = Convert.ToUInt16(tizenATSCIPTV.ProgramNumber);
                        int num2 = Convert.ToInt16(tizenATSCIPTV.PTC);
                        integerValue = (num << 16) + num2;
                        text = tizenATSCIPTV.MinorNumber.ToString();

@@ -162,7 +162,7 @@ namespace HotelBackend.Tizen2018.BLL
                             if (digital != null && digital.PTC != null && digital.ProgramNumber != null)
                             {
                                 int ptc = Convert.ToInt16(digital.PTC);
-                                int programNumber = Convert.ToInt16(digital.ProgramNumber);
+                                int programNumber = Convert.ToUInt16(digital.ProgramNumber);
 
                                 selectChannel = (programNumber << 16) + ptc;
 

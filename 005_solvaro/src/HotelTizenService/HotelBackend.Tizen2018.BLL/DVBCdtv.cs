@@ -107,7 +107,7 @@ namespace HotelBackend.Tizen2018.BLL
                         if (cdtvChannel != null)
                         {
                             long frequency = Convert.ToInt64(cdtvChannel.Frequency);
-                            int pNo = Convert.ToInt16(cdtvChannel.ProgramNumber);
+                            int pNo = Convert.ToUInt16(cdtvChannel.ProgramNumber);
                             int ptc = 0;
                             if (cdtvChannel.PTC != null)
                                 ptc = Convert.ToInt16(cdtvChannel.PTC);

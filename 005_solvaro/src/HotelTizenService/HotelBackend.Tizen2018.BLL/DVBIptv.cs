@@ -92,7 +92,7 @@ namespace HotelBackend.Tizen2018.BLL
                         TizenDVBIPTV iptvChannel = iptvChannelCollection.Where(d => d.DisplayNumber1 == Convert.ToInt64(value)).FirstOrDefault();
                         if (iptvChannel != null)
                         {
-                            int pNo = Convert.ToInt16(iptvChannel.ProgramNumber);
+                            int pNo = Convert.ToUInt16(iptvChannel.ProgramNumber);
                             int ptc = Convert.ToInt16(iptvChannel.PTC);
                             powerOn = (pNo << 16) + ptc;
                             powerOnMinor = iptvChannel.MinorNumber.ToString();

@@ -147,7 +147,7 @@ namespace HotelBackend.Tizen2018.BLL
                             if (digitalChannel != null)
                             {
                                 var freq = Convert.ToInt64(digitalChannel.Frequency);
-                                var programNumber = Convert.ToInt16(digitalChannel.ProgramNumber);
+                                var programNumber = Convert.ToUInt16(digitalChannel.ProgramNumber);
                                
                                 var ptcNo = 0;
                                 if (digitalChannel.PTC != null)
