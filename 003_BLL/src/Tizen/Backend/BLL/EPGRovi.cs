@@ -171,7 +171,7 @@ namespace HotelBackend.Tizen.BLL
                 {
                     tizenEpgData.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     List<EPGProgrammGuide> programGuideCo = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
-                    programGuideCo.Select(c => { c.ChannelId = channel.IPGChannelId.ToString(); return c; }).ToList();
+                    programGuideCo = programGuideCo.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
                     tizenEpgData.ProgramInfo = programGuideCo.ConvertAll(b => (EPGProgrammGuide)b);
                 }
                 epgDataCollection.Add(tizenEpgData);
