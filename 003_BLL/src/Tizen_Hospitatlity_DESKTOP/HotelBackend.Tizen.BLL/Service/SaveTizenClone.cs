@@ -140,7 +140,7 @@ namespace HotelBackend.Tizen.BLL
                     {
                         modelInfo.ModelConfiguration = element.configurationName;
                         modelInfo.IsSmart = Convert.ToBoolean(element.smart);
-                        modelInfo.IsSatellite = Convert.ToBoolean(element.satellite);
+                        modelInfo.IsSatellite = !string.IsNullOrEmpty(element.satellite) && Convert.ToBoolean(element.satellite);
                         modelInfo.TunnerValue = element.tunnerValue;
                     }
 
