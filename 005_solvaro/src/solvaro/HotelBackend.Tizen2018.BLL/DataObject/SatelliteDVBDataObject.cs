@@ -28,7 +28,8 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                         dvbSatellite.Frequency = satRecord.tpFreq / 1000;
                         dvbSatellite.SymbolRate = satRecord.tpSr;
                         dvbSatellite.Polarization = (int)satRecord.tpPol;
-                        dvbSatellite.FEC = (int)satRecord.tpFec;
+                        if (satRecord.tpFec.HasValue)
+                            dvbSatellite.FEC = (int)satRecord.tpFec.Value;
                         if (satList != null && satList.Any(d => d.satId == satRecord.satId))
                         {
                             SAT commonSatelliteRecord = satList.Where(d => d.satId == satRecord.satId).FirstOrDefault();
