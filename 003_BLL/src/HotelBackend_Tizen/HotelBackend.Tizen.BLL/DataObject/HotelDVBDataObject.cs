@@ -278,7 +278,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                                      Language = srvCNTRYList.Where(coun => coun.srvId == srv.srvId).Select(coun => Convert.ToInt32(coun.cntryId)).FirstOrDefault(),
                                                      Url = srvIPTVList.Where(iptv => iptv.srvId == srv.srvId).Select(iptv => iptv.htlIp.ToString()).FirstOrDefault(),
                                                      IPPort = srvIPTVList.Where(iptvUrl => iptvUrl.srvId == srv.srvId).Select(iptvUrl => iptvUrl.htlPort.ToString()).FirstOrDefault(),
-                                                     DRM = (srvIPTVList.Where(iptv => iptv.htlPort != string.Empty).Select(iptv => iptv.htlIp.ToString()).Count() > 0 ? (srvIPTVList.Where(iptvUrl => iptvUrl.srvId == srv.srvId && iptvUrl.htlPort == string.Empty).Select(iptvUrl => iptvUrl.htlIp.ToString()).Count() > 0 ? 0 : 1): 1)
+                                                     DRM = (srvIPTVList.Where(iptv => iptv.srvId == srv.srvId).Select(iptv => iptv.htlIp.ToString()).Count() > 0 ? (srvIPTVList.Where(iptvUrl => iptvUrl.srvId == srv.srvId && iptvUrl.htlPort == string.Empty).Select(iptvUrl => iptvUrl.htlIp.ToString()).Count() > 0 ? 0 : 1): 1)
                                                  }).ToList();
 
             foreach (TizenDVBIPTV channel in iPTVCollection)

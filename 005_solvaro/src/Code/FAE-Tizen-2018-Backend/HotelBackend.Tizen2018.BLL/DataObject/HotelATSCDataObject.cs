@@ -326,7 +326,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                                                where iptv.srvId == a.srv.srvId
                                                select iptv.htlPort.ToString()).FirstOrDefault(),
                                      DRM = (from iptv in srvIPTVList
-                                            where iptv.htlPort != String.Empty
+                                            where iptv.srvId == a.srv.srvId
                                             select iptv.htlIp.ToString()).Count() > 0
                                                     ? (from iptvUrl in srvIPTVList
                                                        where iptvUrl.htlPort == String.Empty
