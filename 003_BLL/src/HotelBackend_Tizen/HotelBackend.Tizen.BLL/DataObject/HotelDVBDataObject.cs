@@ -730,6 +730,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 srvRec.major = dvb.DisplayNumber;
                                 srvRec.minor = dvb.MinorNumber;
                                 srvRec.srvName = dvb.ChannelName;
+                                srvRec.hidden = Convert.ToBoolean(dvb.Hidden);
                                 hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = srvRec.srvId; 
@@ -944,6 +945,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 srvRec.major = dvbAnalog.DisplayNumber;
                                 srvRec.progNum = dvbAnalog.ProgramNumber;
                                 srvRec.srvName = dvbAnalog.ChannelName;
+                                srvRec.minor = dvbAnalog.MinorNumber;
+                                srvRec.hidden = Convert.ToBoolean(dvbAnalog.Hidden);
                                 hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = srvRec.srvId;
@@ -1150,6 +1153,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 srvRec.minor = dvb.MinorNumber;
                                 srvRec.progNum = dvb.ProgramNumber;
                                 srvRec.srvName = dvb.ChannelName;
+                                srvRec.hidden = Convert.ToBoolean(dvb.Hidden);
                                 hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = srvRec.srvId;
@@ -1355,6 +1359,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 srvRec.major = dvb.DisplayNumber;
                                 srvRec.progNum = dvb.ProgramNumber;
                                 srvRec.srvName = dvb.ChannelName;
+                                srvRec.minor = dvb.MinorNumber;
+                                srvRec.hidden = Convert.ToBoolean(dvb.Hidden);
                                 hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = srvRec.srvId;
@@ -1803,6 +1809,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 srvRec.major = atscExt.DisplayNumber;
                                 srvRec.progNum = atscExt.DisplayNumber;
                                 srvRec.srvName = atscExt.ChannelName;
+                                srvRec.minor = atscExt.MinorNumber;
+                                srvRec.hidden = Convert.ToBoolean(atscExt.Hidden);
                                 hotelEntities.Entry(srvRec).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = srvRec.srvId;

@@ -986,6 +986,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                             {
                                 _srv.major = atscAnalog.DisplayNumber;
                                 _srv.srvName = atscAnalog.ChannelName;
+                                _srv.hidden = Convert.ToBoolean((atscAnalog.Hidden));
                                 hotelEntities.Entry(_srv).State = System.Data.Entity.EntityState.Modified;
 
                                 hotelEntities.SaveChanges();
@@ -1229,6 +1230,8 @@ namespace HotelBackend.Tizen.BLL.DataObject
                                 _srv.major = atscDigital.DisplayNumber1;
                                 _srv.minor = atscDigital.DisplayNumber2;
                                 _srv.srvName = atscDigital.ChannelName;
+                                _srv.progNum = atscDigital.ProgramNumber;
+                                _srv.hidden = Convert.ToBoolean((atscDigital.Hidden));
                                 hotelEntities.Entry(_srv).State = System.Data.Entity.EntityState.Modified;
 
                                 hotelEntities.SaveChanges();
@@ -1742,6 +1745,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                             {
                                 _srv.major = atscExt.DisplayNumber;
                                 _srv.srvName = atscExt.ChannelName;
+                                _srv.hidden = Convert.ToBoolean((atscExt.Hidden));
                                 hotelEntities.Entry(_srv).State = System.Data.Entity.EntityState.Modified;
 
                                 hotelEntities.SaveChanges();

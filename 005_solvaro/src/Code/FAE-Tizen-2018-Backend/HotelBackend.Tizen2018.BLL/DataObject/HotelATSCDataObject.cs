@@ -826,6 +826,8 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                                 existingSrv.major = atscDigital.DisplayNumber1;
                                 existingSrv.minor = atscDigital.DisplayNumber2;
                                 existingSrv.srvName = atscDigital.ChannelName;
+                                existingSrv.progNum = atscDigital.ProgramNumber;
+                                existingSrv.hidden = Convert.ToBoolean(atscDigital.Hidden);
                                 hotelEntities.Entry(existingSrv).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = existingSrv.srvId;
@@ -1042,6 +1044,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                             {
                                 existingSrv.major = atscAnalog.DisplayNumber;
                                 existingSrv.srvName = atscAnalog.ChannelName;
+                                existingSrv.hidden = Convert.ToBoolean(atscAnalog.Hidden);
                                 hotelEntities.Entry(existingSrv).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = existingSrv.srvId;
@@ -1265,6 +1268,8 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                                 existingSrv.major = atscDigital.DisplayNumber1;
                                 existingSrv.minor = atscDigital.DisplayNumber2;
                                 existingSrv.srvName = atscDigital.ChannelName;
+                                existingSrv.progNum = atscDigital.ProgramNumber;
+                                existingSrv.hidden = Convert.ToBoolean(atscDigital.Hidden);
                                 hotelEntities.Entry(existingSrv).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = existingSrv.srvId;
@@ -1739,6 +1744,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                             {
                                 existingSrv.major = atscExt.DisplayNumber;
                                 existingSrv.srvName = atscExt.ChannelName;
+                                existingSrv.hidden = Convert.ToBoolean(atscExt.Hidden);
                                 hotelEntities.Entry(existingSrv).State = System.Data.Entity.EntityState.Modified;
                                 hotelEntities.SaveChanges();
                                 serviceIDValue = existingSrv.srvId;
