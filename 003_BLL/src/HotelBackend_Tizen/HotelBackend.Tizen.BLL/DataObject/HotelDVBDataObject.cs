@@ -110,7 +110,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return channelMapEntityList;
@@ -162,7 +162,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return channelMapEntityList;
@@ -213,7 +213,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return channelMapEntityList;
@@ -993,7 +993,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 
@@ -1200,7 +1200,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -1408,7 +1408,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 
@@ -1656,7 +1656,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -1857,7 +1857,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch
             {
-
+                throw;
             }
         }
 

@@ -1899,7 +1899,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
                     }
                 }
             }
-            catch { }
+            catch { throw; }
         }
 
         private int GetFavouriteValue(List<long> lstBank)

@@ -368,6 +368,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             catch (Exception e)
             {
                 e.ToString();
+                throw;
             }
             return channelMapList;
         }
@@ -1093,6 +1094,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1792,6 +1794,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1898,6 +1901,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch
             {
+                throw;
             }
         }
 
