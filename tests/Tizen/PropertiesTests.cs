@@ -39,5 +39,11 @@ namespace HotelBackend.Tests.Tizen
             Assert.Equal(satellites, xml.Descendants("SatelliteInfo").Count());
             Assert.Equal(satellites == 0 ? "0" : "1", (string)xml.Element("Channel").Element("Satellite-Digital"));
         }
+
+        [Fact]
+        public void AnUnknownModel_EndsWithMinusOne()
+        {
+            Assert.Equal(-1, HotelBackend.Tizen.Program.Main(new[] { "properties", "EU", "HG00XX000XZXEN", "T-KTM2DEUC", Path.Combine(dir, "properties.xml") }));
+        }
     }
 }

@@ -26,6 +26,17 @@ namespace HotelBackend.Tests.Tizen
             Assert.Equal(expected, new DVBDtv().SavePowerOnChannel(map, value));
         }
 
+        [Fact]
+        public void DvbIptv_AServiceIdAbove32767_LoadsBackAsItsChannel()
+        {
+            ChannelMap map = new ChannelMap { dvb = new ChannelMap.DVB { dvbIPTV = new ChannelMap.DVB.DVBIPTV { DvbIPTVDigital = new ChannelMap.DVB.DVBIPTV.DVBIPTVDigital {
+                DigitalChannel = new List<TizenDVBIPTV> { new TizenDVBIPTV { PTC = 3, ProgramNumber = 40000, DisplayNumber1 = 101, MinorNumber = 0 } } } } } };
+
+            string saved = new DVBIptv().SavePowerOnChannel(map, "101");
+
+            Assert.Equal("101", new DVBIptv().LoadPowerOnChannel(map, int.Parse(saved.Split(',')[0])));
+        }
+
         [Theory]
         [InlineData("30-3", "196638,3")]
         [InlineData("30-2", "0,0")]

@@ -45,12 +45,17 @@ namespace HotelBackend.Tests.Tizen
             Assert.Equal("http://hms.hotel.example/hms", (string)xml.Root.Element("ServerHMSSetting"));
             Assert.Equal("\"drm.hotel.example\"", (string)xml.Root.Element("DRM").Element("IP"));
 
-            // The folder now holds a clone: the update path changes the rows the XML names by their ids.
+            // The folder now holds a clone: the update path changes the rows the XML names by their ids, the hidden flag and an
+            // IPTV channel's DRM state too.
             Edit(Channel(xml, "News Nine"), "News Ten", "10");
+            Channel(xml, "News Ten").Element("Hidden").Value = "1";
+            Channel(xml, "Lobby IPTV").Element("DRM").Value = "0";
             xml = SaveAndLoad(xml, output);
 
             Assert.Equal(new[] { "News Ten", "Lobby IPTV" }, xml.Root.Element("ChannelMap").Descendants("Name").Select(n => (string)n).ToArray());
             Assert.Equal("10", (string)Channel(xml, "News Ten").Element("DisplayNumber"));
+            Assert.Equal("1", (string)Channel(xml, "News Ten").Element("Hidden"));
+            Assert.Equal("0", (string)Channel(xml, "Lobby IPTV").Element("DRM"));
             Assert.Equal("0", (string)Item(xml, "112"));
         }
 
