@@ -269,34 +269,34 @@ namespace HotelBackend.Tizen.BLL
                 if (hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelValue)
                     && hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelType))
                 {
-                    TizenHospitalityMenu sourcedtv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue)
+                    TizenHospitalityMenu timeChannel = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue)
                                                  .FirstOrDefault();
-                    TizenHospitalityMenu sourcedtvpoweron = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelType)
+                    TizenHospitalityMenu timeChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelType)
                                                 .FirstOrDefault();
 
-                    string channelNoToLoa = string.Empty;
-                    if (sourcedtv != null
-                        && sourcedtv.SelectedValue != null
-                        && sourcedtvpoweron != null
-                        && sourcedtvpoweron.SelectedValue != null)
+                    string timeChannelNoToLoad = string.Empty;
+                    if (timeChannel != null
+                        && timeChannel.SelectedValue != null
+                        && timeChannelType != null
+                        && timeChannelType.SelectedValue != null)
                     {
-                        switch (sourcedtvpoweron.SelectedValue)
+                        switch (timeChannelType.SelectedValue)
                         {
                             case "0":
                                 var dtv = channelFactory.GetDTV();
-                                channelNoToLoa = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                timeChannelNoToLoad = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannel.SelectedValue));
                                 break;
                             case "1":
                                 var cdtv = channelFactory.GetCDTV();
-                                channelNoToLoa = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                timeChannelNoToLoad = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannel.SelectedValue));
                                 break;
                             case "2":
                                 var sdtv = channelFactory.GetSDTV();
-                                channelNoToLoa = sdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                timeChannelNoToLoad = sdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannel.SelectedValue));
                                 break;
                             default:
                                 var def = channelFactory.GetDTV();
-                                channelNoToLoa = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(sourcedtv.SelectedValue));
+                                timeChannelNoToLoad = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannel.SelectedValue));
                                 break;
                         }
                     }
@@ -304,7 +304,7 @@ namespace HotelBackend.Tizen.BLL
                     var tv1 = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
                     foreach (var item in tv1)
                     {
-                        item.SelectedValue = channelNoToLoa;
+                        item.SelectedValue = timeChannelNoToLoad;
                     }
                 }
             }
