@@ -217,51 +217,51 @@ namespace HotelBackend.Tizen.BLL
                         break;
                 }
 
-                TizenHospitalityMenu powerOnChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue)
+                TizenHospitalityMenu powerOnChannel = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue)
                                                 .FirstOrDefault();
-                TizenHospitalityMenu powerOnLastChannelDataType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelType)
+                TizenHospitalityMenu powerOnChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelType)
                                                 .FirstOrDefault();
                 string channelNoToLoad = string.Empty;
-                if (powerOnChannelType != null
-                    && powerOnChannelType.SelectedValue != null
-                    && powerOnLastChannelDataType != null
-                    && powerOnLastChannelDataType.SelectedValue != null)
+                if (powerOnChannel != null
+                    && powerOnChannel.SelectedValue != null
+                    && powerOnChannelType != null
+                    && powerOnChannelType.SelectedValue != null)
                 {
-                    switch (powerOnLastChannelDataType.SelectedValue)
+                    switch (powerOnChannelType.SelectedValue)
                     {
                         case "0":
                             var atv = channelFactory.GetATV();
-                            channelNoToLoad = atv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = atv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         case "1":
                             var dtv = channelFactory.GetDTV();
-                            channelNoToLoad = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = dtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         case "2":
                             var catv = channelFactory.GetCATV();
-                            channelNoToLoad = catv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = catv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         case "3":
                             var cdtv = channelFactory.GetCDTV();
-                            channelNoToLoad = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = cdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         case "4":
                             var iptv = channelFactory.GetIPTV();
-                            channelNoToLoad = iptv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = iptv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         case "5":
                             var sdtv = channelFactory.GetSDTV();
-                            channelNoToLoad = sdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = sdtv.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                         default:
                             var def = channelFactory.GetATV();
-                            channelNoToLoad = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelType.SelectedValue));
+                            channelNoToLoad = def.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannel.SelectedValue));
                             break;
                     }
                 }
 
-                var tv = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue);
-                foreach (var item in tv)
+                var powerOnChannelItems = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue);
+                foreach (var item in powerOnChannelItems)
                 {
                     item.SelectedValue = channelNoToLoad;
                 }
@@ -301,8 +301,8 @@ namespace HotelBackend.Tizen.BLL
                         }
                     }
 
-                    var tv1 = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
-                    foreach (var item in tv1)
+                    var timeChannelItems = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
+                    foreach (var item in timeChannelItems)
                     {
                         item.SelectedValue = timeChannelNoToLoad;
                     }

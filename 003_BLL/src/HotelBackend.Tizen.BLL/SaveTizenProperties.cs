@@ -321,12 +321,12 @@ namespace HotelBackend.Tizen.BLL
         {
             try
             {
-                string fl = "<FactoryList>";
-                string lf = "</FactoryList>";
-                string fstart = "<Factory>";
-                string fend = "</Factory>";
-                string FIend = "<FactoryInfo>";
-                string FIstart = "</FactoryInfo>";
+                string factoryListOpenTag = "<FactoryList>";
+                string factoryListCloseTag = "</FactoryList>";
+                string factoryOpenTag = "<Factory>";
+                string factoryCloseTag = "</Factory>";
+                string factoryInfoOpenTag = "<FactoryInfo>";
+                string factoryInfoCloseTag = "</FactoryInfo>";
 
                 XmlSerializer xmlSerializer = new XmlSerializer(this.PropertiesXML.GetType());
 
@@ -348,8 +348,8 @@ namespace HotelBackend.Tizen.BLL
                     xmlSerializer.Serialize(writer, this.PropertiesXML);
                 }
 
-                string xmlString = builder.ToString().Replace(fl, string.Empty).Replace(lf, string.Empty);
-                xmlString = xmlString.Replace(fstart, string.Empty).Replace(fend, string.Empty).Replace(FIend, fstart).Replace(FIstart, fend).Trim();
+                string xmlString = builder.ToString().Replace(factoryListOpenTag, string.Empty).Replace(factoryListCloseTag, string.Empty);
+                xmlString = xmlString.Replace(factoryOpenTag, string.Empty).Replace(factoryCloseTag, string.Empty).Replace(factoryInfoOpenTag, factoryOpenTag).Replace(factoryInfoCloseTag, factoryCloseTag).Trim();
 
                 string outputDir = System.IO.Path.GetDirectoryName(this.CloneOuputPath);
                 if (!Directory.Exists(outputDir))
