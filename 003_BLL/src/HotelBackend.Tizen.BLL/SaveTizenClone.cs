@@ -194,47 +194,47 @@ namespace HotelBackend.Tizen.BLL
                         break;
                 }
 
-                TizenHospitalityMenu channelInstallationMenuItem = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == 113).FirstOrDefault();
-                TizenHospitalityMenu tunerInstallationMenuItem = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == 295).FirstOrDefault();
+                TizenHospitalityMenu powerOnChannel = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue).FirstOrDefault();
+                TizenHospitalityMenu powerOnChannelType = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelType).FirstOrDefault();
                 ChannelMap channelLineup = tizenXMLConfigColl.ChannelMap;
 
                 string powerOnValue = string.Empty;
                 string channelInstallationMenuValue = string.Empty;
 
-                if (channelInstallationMenuItem != null && channelInstallationMenuItem.SelectedValue != null
-                    && tunerInstallationMenuItem != null && tunerInstallationMenuItem.SelectedValue != null)
+                if (powerOnChannel != null && powerOnChannel.SelectedValue != null
+                    && powerOnChannelType != null && powerOnChannelType.SelectedValue != null)
                 {
-                    channelInstallationMenuValue = channelInstallationMenuItem.SelectedValue;
+                    channelInstallationMenuValue = powerOnChannel.SelectedValue;
 
-                    switch (tunerInstallationMenuItem.SelectedValue)
+                    switch (powerOnChannelType.SelectedValue)
                     {
                         case "0":
                             IATV aTv = channelFactory.GetATV();
-                            powerOnValue = aTv.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = aTv.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         case "1":
                             IDTV dTv = channelFactory.GetDTV();
-                            powerOnValue = dTv.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = dTv.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         case "2":
                             ICATV caTv = channelFactory.GetCATV();
-                            powerOnValue = caTv.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = caTv.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         case "3":
                             ICDTV cdTv = channelFactory.GetCDTV();
-                            powerOnValue = cdTv.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = cdTv.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         case "4":
                             IIPTV iPTV = channelFactory.GetIPTV();
-                            powerOnValue = iPTV.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = iPTV.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         case "5":
                             ISDTV sdTv = channelFactory.GetSDTV();
-                            powerOnValue = sdTv.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = sdTv.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break; ;
                         default:
                             IATV defaultATV = channelFactory.GetATV();
-                            powerOnValue = defaultATV.SavePowerOnChannel(channelLineup, channelInstallationMenuItem.SelectedValue);
+                            powerOnValue = defaultATV.SavePowerOnChannel(channelLineup, powerOnChannel.SelectedValue);
                             break;
                         }
                 }
@@ -242,7 +242,7 @@ namespace HotelBackend.Tizen.BLL
                     try
                     {
                         IEnumerable<TizenHospitalityMenu> tunerInstallationMenuCollection = tizenXMLConfigColl.Hospitality.ItemList.
-                        Where(d => d.SpecialId == 113);
+                        Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue);
 
                         if (powerOnValue != string.Empty)
                         {
@@ -325,45 +325,45 @@ namespace HotelBackend.Tizen.BLL
                         //do nothing
                     }
 
-                    if (tizenXMLConfigColl.Hospitality.ItemList.Any(d => d.SpecialId == 753) &&
-                        tizenXMLConfigColl.Hospitality.ItemList.Any(d => d.SpecialId == 752))
+                    if (tizenXMLConfigColl.Hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelValue) &&
+                        tizenXMLConfigColl.Hospitality.ItemList.Any(d => d.SpecialId == TizenConstant.TimeChannelType))
                     {
-                        TizenHospitalityMenu autoTunerModeMenuItem = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == 753).FirstOrDefault();
+                        TizenHospitalityMenu timeChannel = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue).FirstOrDefault();
 
                         string dtPowerOnChannelVal = string.Empty;
 
-                        TizenHospitalityMenu powerOnDigitalTunerInstallationMenuItem =
-                            tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == 752).FirstOrDefault();
+                        TizenHospitalityMenu timeChannelType =
+                            tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelType).FirstOrDefault();
 
-                        if (autoTunerModeMenuItem != null && autoTunerModeMenuItem.SelectedValue != null
-                        && powerOnDigitalTunerInstallationMenuItem != null && powerOnDigitalTunerInstallationMenuItem.SelectedValue != null)
+                        if (timeChannel != null && timeChannel.SelectedValue != null
+                        && timeChannelType != null && timeChannelType.SelectedValue != null)
                         {
-                            dtPowerOnChannelVal = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == 753).FirstOrDefault().SelectedValue;
+                            dtPowerOnChannelVal = tizenXMLConfigColl.Hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue).FirstOrDefault().SelectedValue;
 
-                            switch (powerOnDigitalTunerInstallationMenuItem.SelectedValue)
+                            switch (timeChannelType.SelectedValue)
                             {
                                 case "0":
                                     IDTV dTv = channelFactory.GetDTV();
-                                    powerOnValue = dTv.SavePowerOnChannel(channelLineup, autoTunerModeMenuItem.SelectedValue);
+                                    powerOnValue = dTv.SavePowerOnChannel(channelLineup, timeChannel.SelectedValue);
                                     break;
                                 case "1":
                                     ICDTV cdTv = channelFactory.GetCDTV();
-                                    powerOnValue = cdTv.SavePowerOnChannel(channelLineup, autoTunerModeMenuItem.SelectedValue);
+                                    powerOnValue = cdTv.SavePowerOnChannel(channelLineup, timeChannel.SelectedValue);
                                     break;
                                 case "2":
                                     ISDTV sdTv = channelFactory.GetSDTV();
-                                    powerOnValue = sdTv.SavePowerOnChannel(channelLineup, autoTunerModeMenuItem.SelectedValue);
+                                    powerOnValue = sdTv.SavePowerOnChannel(channelLineup, timeChannel.SelectedValue);
                                     break;
                                 default:
                                     IDTV defaultDTV = channelFactory.GetDTV();
-                                    powerOnValue = defaultDTV.SavePowerOnChannel(channelLineup, autoTunerModeMenuItem.SelectedValue);
+                                    powerOnValue = defaultDTV.SavePowerOnChannel(channelLineup, timeChannel.SelectedValue);
                                     break;
                             }
                         }
                         try
                         {
                             IEnumerable<TizenHospitalityMenu> powerOnAutoTunerModeMenuCollection = tizenXMLConfigColl.Hospitality.ItemList.
-                            Where(d => d.SpecialId == 753);
+                            Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
 
                             if (powerOnValue != string.Empty)
                             {

@@ -201,91 +201,91 @@ namespace HotelBackend.Tizen2018.BLL
                 }
 
 
-                TizenHospitalityMenu hospitalityMenu = hospitality.ItemList.Where(d => d.SpecialId == 113).FirstOrDefault();
-                TizenHospitalityMenu hospitalitySelectedTuner = hospitality.ItemList.Where(d => d.SpecialId == 295).FirstOrDefault();
+                TizenHospitalityMenu powerOnChannelItem = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue).FirstOrDefault();
+                TizenHospitalityMenu powerOnChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelType).FirstOrDefault();
                 string powerOnChannel = string.Empty;
-                if (hospitalityMenu != null && hospitalityMenu.SelectedValue != null && hospitalitySelectedTuner != null && hospitalitySelectedTuner.SelectedValue != null)
+                if (powerOnChannelItem != null && powerOnChannelItem.SelectedValue != null && powerOnChannelType != null && powerOnChannelType.SelectedValue != null)
                 {
-                    switch (hospitalitySelectedTuner.SelectedValue)
+                    switch (powerOnChannelType.SelectedValue)
                     {
                         case "0":
                             //Converting ATV
                             IATV objATV = channelFactory.GetATV();
-                            powerOnChannel = objATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         case "1":
                             //Converting DTV
                             IDTV objDTV = channelFactory.GetDTV();
-                            powerOnChannel = objDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         case "2":
                             //Converting CATV
                             ICATV objCATV = channelFactory.GetCATV();
-                            powerOnChannel = objCATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objCATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         case "3":
                             //Converting CDTV
                             ICDTV objCDTV = channelFactory.GetCDTV();
-                            powerOnChannel = objCDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objCDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         case "4":
                             //Converting IPTV
                             IIPTV objIPTV = channelFactory.GetIPTV();
-                            powerOnChannel = objIPTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objIPTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         case "5":
                             //Converting SDTV
                             ISDTV objSDTV = channelFactory.GetSDTV();
-                            powerOnChannel = objSDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objSDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                         default:
                             IATV objDefaultATV = channelFactory.GetATV();
-                            powerOnChannel = objDefaultATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu.SelectedValue));
+                            powerOnChannel = objDefaultATV.LoadPowerOnChannel(channelMap, Convert.ToInt32(powerOnChannelItem.SelectedValue));
                             break;
                     }
                 }
 
-                IEnumerable<TizenHospitalityMenu> listHospitalityMenu = hospitality.ItemList.Where(d => d.SpecialId == 113);
+                IEnumerable<TizenHospitalityMenu> powerOnChannelItems = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.PowerOnChannelValue);
 
-                foreach (var hospitalityItem in listHospitalityMenu)
+                foreach (var hospitalityItem in powerOnChannelItems)
                 {
                     hospitalityItem.SelectedValue = powerOnChannel;
                 }
 
 
-                TizenHospitalityMenu hospitalityMenu1 = hospitality.ItemList.Where(d => d.SpecialId == 753).FirstOrDefault();
-                TizenHospitalityMenu hospitalitySelectedTuner1 = hospitality.ItemList.Where(d => d.SpecialId == 752).FirstOrDefault();
-                if (hospitalityMenu1 != null && hospitalityMenu1.SelectedValue != null && hospitalitySelectedTuner1 != null && hospitalitySelectedTuner1.SelectedValue != null)
+                TizenHospitalityMenu timeChannelItem = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue).FirstOrDefault();
+                TizenHospitalityMenu timeChannelType = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelType).FirstOrDefault();
+                if (timeChannelItem != null && timeChannelItem.SelectedValue != null && timeChannelType != null && timeChannelType.SelectedValue != null)
                 {
-                    string powerOnChannel1 = string.Empty;
-                    switch (hospitalitySelectedTuner1.SelectedValue)
+                    string timeChannelNo = string.Empty;
+                    switch (timeChannelType.SelectedValue)
                     {
                         case "0":
                             //Converting DTV
                             IDTV objDTV = channelFactory.GetDTV();
-                            powerOnChannel = objDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu1.SelectedValue));
+                            timeChannelNo = objDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannelItem.SelectedValue));
                             break;
                         case "1":
                             //Converting CDTV
                             ICDTV objCDTV = channelFactory.GetCDTV();
-                            powerOnChannel = objCDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu1.SelectedValue));
+                            timeChannelNo = objCDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannelItem.SelectedValue));
                             break;
                         case "2":
                             //Converting SDTV
                             ISDTV objSDTV = channelFactory.GetSDTV();
-                            powerOnChannel = objSDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu1.SelectedValue));
+                            timeChannelNo = objSDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannelItem.SelectedValue));
                             break;
                         default:
                             IDTV objDefaultDTV = channelFactory.GetDTV();
-                            powerOnChannel = objDefaultDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(hospitalityMenu1.SelectedValue));
+                            timeChannelNo = objDefaultDTV.LoadPowerOnChannel(channelMap, Convert.ToInt32(timeChannelItem.SelectedValue));
                             break;
                     }
 
-                    IEnumerable<TizenHospitalityMenu> listHospitalityMenu1 = hospitality.ItemList.Where(d => d.SpecialId == 753);
+                    IEnumerable<TizenHospitalityMenu> timeChannelItems = hospitality.ItemList.Where(d => d.SpecialId == TizenConstant.TimeChannelValue);
 
-                    foreach (var hospitalityItem in listHospitalityMenu1)
+                    foreach (var hospitalityItem in timeChannelItems)
                     {
-                        hospitalityItem.SelectedValue = powerOnChannel;
+                        hospitalityItem.SelectedValue = timeChannelNo;
                     }
                 }
             }
