@@ -107,7 +107,7 @@ namespace HotelBackend.Tizen.BLL
         public string SavePowerOnChannel(ChannelMap channelMap, string value)
         {
             var switchValue = 0;
-            var majorValue = "0";
+            var minorNumber = "0";
             List<TizenATSCAnalog> listValue = null;
             try
             {
@@ -120,7 +120,7 @@ namespace HotelBackend.Tizen.BLL
                         if (resultValue != null)
                         {
                             switchValue = (int)resultValue.PTC;
-                            majorValue = resultValue.MinorNumber.ToString();
+                            minorNumber = resultValue.MinorNumber.ToString();
                         }
                     }  
                 }
@@ -129,7 +129,7 @@ namespace HotelBackend.Tizen.BLL
             {
                 // Not to do.
             }
-            var outputValue = switchValue.ToString() + "," + majorValue;
+            var outputValue = switchValue.ToString() + "," + minorNumber;
             return outputValue;
         }
         #endregion

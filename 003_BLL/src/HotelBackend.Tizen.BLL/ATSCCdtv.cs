@@ -87,11 +87,11 @@ namespace HotelBackend.Tizen.BLL
                 outputValue = string.Empty;
                 if (listValue != null && listValue.Count() > 0)
                 {
-                    var major = (ushort)(value & 0xFFFF);
-                    var minor = (ushort)((value & 0xFFFF0000) >> 16);
-                    if (listValue.Any(d => d.PTC == major && d.ProgramNumber == minor))
+                    var ptc = (ushort)(value & 0xFFFF);
+                    var programNumber = (ushort)((value & 0xFFFF0000) >> 16);
+                    if (listValue.Any(d => d.PTC == ptc && d.ProgramNumber == programNumber))
                     {
-                        var listValue1 = listValue.Where(d => d.PTC == major && d.ProgramNumber == minor).FirstOrDefault();
+                        var listValue1 = listValue.Where(d => d.PTC == ptc && d.ProgramNumber == programNumber).FirstOrDefault();
                         if (listValue1 != null)
                         {
                             outputValue = listValue1.DisplayNumber1.ToString() + "-" + listValue1.DisplayNumber2.ToString();
@@ -109,7 +109,7 @@ namespace HotelBackend.Tizen.BLL
         public string SavePowerOnChannel(ChannelMap channelMap, string value)
         {
             var switchValue = 0;
-            string majorValue = "0";
+            string minorNumber = "0";
             List<TizenATSCDigital> listValue = null;
             try
             {
@@ -123,15 +123,15 @@ namespace HotelBackend.Tizen.BLL
                         var resultValue = listValue.Where(d => d.DisplayNumber1 == displayNumber1 && d.DisplayNumber2 == displayNumber2).LastOrDefault();
                         if (resultValue != null)
                         {
-                            var major = (int)resultValue.PTC;
-                            var minor = (int)resultValue.ProgramNumber;
-                            switchValue = (minor << 16) + major;
-                            majorValue = resultValue.MinorNumber.ToString();
+                            var ptc = (int)resultValue.PTC;
+                            var programNumber = (int)resultValue.ProgramNumber;
+                            switchValue = (programNumber << 16) + ptc;
+                            minorNumber = resultValue.MinorNumber.ToString();
                         }
                         else
                         {
                             switchValue = 0;
-                            majorValue = "0";
+                            minorNumber = "0";
                         }
                     }
                 }
@@ -140,7 +140,7 @@ namespace HotelBackend.Tizen.BLL
             {
 
             }
-            var outputValue = switchValue.ToString() + "," + majorValue;
+            var outputValue = switchValue.ToString() + "," + minorNumber;
             return outputValue;
         }
         #endregion

@@ -76,11 +76,11 @@ namespace HotelBackend.Tizen.BLL
                 result = string.Empty;
                 if (list != null && list.Count<TizenATSCDigital>() > 0)
                 {
-                    ushort major = (ushort)((long)value & 65535L);     // PTC
-                    ushort minor = (ushort)((value & 4294901760L) >> 16);      //ProgramNumber
-                    if (list.Any((TizenATSCDigital d) => d.PTC == major && d.ProgramNumber == minor))
+                    ushort ptc = (ushort)((long)value & 65535L);     // PTC
+                    ushort programNumber = (ushort)((value & 4294901760L) >> 16);      //ProgramNumber
+                    if (list.Any((TizenATSCDigital d) => d.PTC == ptc && d.ProgramNumber == programNumber))
                     {
-                        TizenATSCDigital tizenATSCDigital = list.Where((TizenATSCDigital d) => d.PTC == major && d.ProgramNumber == minor).FirstOrDefault<TizenATSCDigital>();
+                        TizenATSCDigital tizenATSCDigital = list.Where((TizenATSCDigital d) => d.PTC == ptc && d.ProgramNumber == programNumber).FirstOrDefault<TizenATSCDigital>();
                         if (tizenATSCDigital != null)
                         {
                             result = tizenATSCDigital.DisplayNumber1.ToString() + "-" + tizenATSCDigital.DisplayNumber2.ToString();
@@ -96,8 +96,8 @@ namespace HotelBackend.Tizen.BLL
         }
         public string SavePowerOnChannel(ChannelMap channelMap, string value)
         {
-            int num = 0;
-            string text = "0";
+            int powerOnChannel = 0;
+            string minorNumber = "0";
             List<TizenATSCDigital> list = null;
             try
             {
@@ -111,11 +111,11 @@ namespace HotelBackend.Tizen.BLL
                         TizenATSCDigital tizenATSCDigital = list.Where((TizenATSCDigital d) => d.DisplayNumber1 == (long)displayNumber && d.DisplayNumber2 == (long)displayNumber2).LastOrDefault<TizenATSCDigital>();
                         if (tizenATSCDigital != null)
                         {
-                            int num2 = (int)tizenATSCDigital.PTC.Value;   // PTC
-                            int num3 = (int)tizenATSCDigital.ProgramNumber.Value;  // ProgramNumber
+                            int ptc = (int)tizenATSCDigital.PTC.Value;   // PTC
+                            int programNumber = (int)tizenATSCDigital.ProgramNumber.Value;  // ProgramNumber
 
-                            num = (num3 << 16) + num2;
-                            text = tizenATSCDigital.MinorNumber.ToString();
+                            powerOnChannel = (programNumber << 16) + ptc;
+                            minorNumber = tizenATSCDigital.MinorNumber.ToString();
                         }
                     }
                 }
@@ -123,7 +123,7 @@ namespace HotelBackend.Tizen.BLL
             catch
             {
             }
-            string result = num.ToString() + "," + text;
+            string result = powerOnChannel.ToString() + "," + minorNumber;
             return result;
         }
     }

@@ -54,12 +54,12 @@ namespace HotelBackend.Tizen.BLL
            string result = string.Empty;
            try
            {
-               ushort majorNumber = (ushort)((value & 4294901760L) >> 16);
+               ushort programNumber = (ushort)((value & 4294901760L) >> 16);
                list = channelMap.atsc.atscIPTV.AtscIPTVDigital.DigitalChannel;
                result = string.Empty;
-               if (list != null && list.Count<TizenATSCIPTV>() > 0 && list.Any((TizenATSCIPTV d) => d.ProgramNumber == majorNumber))
+               if (list != null && list.Count<TizenATSCIPTV>() > 0 && list.Any((TizenATSCIPTV d) => d.ProgramNumber == programNumber))
                {
-                   TizenATSCIPTV tizenATSCIPTV = list.Where((TizenATSCIPTV d) => d.ProgramNumber == majorNumber).FirstOrDefault<TizenATSCIPTV>();
+                   TizenATSCIPTV tizenATSCIPTV = list.Where((TizenATSCIPTV d) => d.ProgramNumber == programNumber).FirstOrDefault<TizenATSCIPTV>();
                    if (tizenATSCIPTV != null)
                    {
                        result = ((int)tizenATSCIPTV.DisplayNumber1.Value).ToString();
@@ -74,8 +74,8 @@ namespace HotelBackend.Tizen.BLL
        }
        public string SavePowerOnChannel(ChannelMap channelMap, string value)
        {
-           int integerValue = 0;
-           string text = "0";
+           int powerOnChannel = 0;
+           string minorNumber = "0";
            List<TizenATSCIPTV> list = null;
            try
            {
@@ -85,27 +85,27 @@ namespace HotelBackend.Tizen.BLL
                    TizenATSCIPTV tizenATSCIPTV = list.Where((TizenATSCIPTV d) => d.DisplayNumber1 == Convert.ToInt64(value)).FirstOrDefault<TizenATSCIPTV>();
                    if (tizenATSCIPTV != null)
                    {
-                       int num = Convert.ToUInt16(tizenATSCIPTV.ProgramNumber);
-                       int num2 = Convert.ToInt16(tizenATSCIPTV.PTC);
-                       integerValue = (num << 16) + num2;
-                       text = tizenATSCIPTV.MinorNumber.ToString();
+                       int programNumber = Convert.ToUInt16(tizenATSCIPTV.ProgramNumber);
+                       int ptc = Convert.ToInt16(tizenATSCIPTV.PTC);
+                       powerOnChannel = (programNumber << 16) + ptc;
+                       minorNumber = tizenATSCIPTV.MinorNumber.ToString();
                    }
                    else
                    {
-                       integerValue = 0;
-                       text = "0";
+                       powerOnChannel = 0;
+                       minorNumber = "0";
                    }
                }
                else
                {
-                   integerValue = 0;
-                   text = "0";
+                   powerOnChannel = 0;
+                   minorNumber = "0";
                }
            }
            catch
            {
            }
-           string result = integerValue.ToString() + "," + text;
+           string result = powerOnChannel.ToString() + "," + minorNumber;
            return result;
        }
      }

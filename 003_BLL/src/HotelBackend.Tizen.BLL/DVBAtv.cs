@@ -92,27 +92,27 @@ namespace HotelBackend.Tizen.BLL
         /// <returns>Power On Channel</returns>
         public string LoadPowerOnChannel(ChannelMap channelMap, int value)
         {
-            IList<TizenDVBAnalog> tizenSATCollection = null;
-            string powerOnPTC = string.Empty;
+            IList<TizenDVBAnalog> analogChannels = null;
+            string powerOnChannel = string.Empty;
             try
             {
                 ushort channelNo = (ushort)(value & 0xFFFF);
-                tizenSATCollection = channelMap.dvb.dvbAir.DvbAirAnalog.AnalogChannel;
-                powerOnPTC = string.Empty;
-                if (tizenSATCollection != null && tizenSATCollection.Count > 0 && tizenSATCollection.Any(d=>d.PTC == channelNo))
+                analogChannels = channelMap.dvb.dvbAir.DvbAirAnalog.AnalogChannel;
+                powerOnChannel = string.Empty;
+                if (analogChannels != null && analogChannels.Count > 0 && analogChannels.Any(d=>d.PTC == channelNo))
                 {
-                    TizenDVBAnalog tizenSAT = tizenSATCollection.Where(d=>d.PTC == channelNo).FirstOrDefault();
-                    if (tizenSAT != null)
+                    TizenDVBAnalog analogChannel = analogChannels.Where(d=>d.PTC == channelNo).FirstOrDefault();
+                    if (analogChannel != null)
                     {
-                        powerOnPTC = tizenSAT.MajorNumber.Value.ToString();
+                        powerOnChannel = analogChannel.MajorNumber.Value.ToString();
                     }
                 }
             }
             catch
             {
-                powerOnPTC = string.Empty;
+                powerOnChannel = string.Empty;
             }
-            return powerOnPTC;
+            return powerOnChannel;
         }       
 
         /// <summary>
@@ -123,34 +123,34 @@ namespace HotelBackend.Tizen.BLL
         /// <returns>Power On Channel</returns>
         public string SavePowerOnChannel(ChannelMap channelMap, string value)
         {
-            IList<TizenDVBAnalog> tizenSATCollection = null;
+            IList<TizenDVBAnalog> analogChannels = null;
             string powerOnChannelInfo = string.Empty;
             try
             {
-                tizenSATCollection = channelMap.dvb.dvbAir.DvbAirAnalog.AnalogChannel;
+                analogChannels = channelMap.dvb.dvbAir.DvbAirAnalog.AnalogChannel;
                 powerOnChannelInfo = string.Empty;
                 var chNo = 0L;
                 var disChNo = 0L;
                 var minorNo = "0";
 
-                if (tizenSATCollection != null && tizenSATCollection.Count > 0 && tizenSATCollection.Any(d => d.MajorNumber == Convert.ToInt64(value) || d.DisplayNumber == Convert.ToInt64(value)))
+                if (analogChannels != null && analogChannels.Count > 0 && analogChannels.Any(d => d.MajorNumber == Convert.ToInt64(value) || d.DisplayNumber == Convert.ToInt64(value)))
                 {
-                    TizenDVBAnalog tizenSAT = tizenSATCollection.Where(d => d.MajorNumber == Convert.ToInt64(value) || d.DisplayNumber == Convert.ToInt64(value)).FirstOrDefault();
-                    if (tizenSAT != null)
+                    TizenDVBAnalog analogChannel = analogChannels.Where(d => d.MajorNumber == Convert.ToInt64(value) || d.DisplayNumber == Convert.ToInt64(value)).FirstOrDefault();
+                    if (analogChannel != null)
                     {
-                        chNo = tizenSAT.PTC.Value;
-                        minorNo = tizenSAT.MinorNumber.ToString();
+                        chNo = analogChannel.PTC.Value;
+                        minorNo = analogChannel.MinorNumber.ToString();
                     }
                 }
                 else
                 {
-                    if (tizenSATCollection != null && tizenSATCollection.Count > 0 && tizenSATCollection.Any(d => d.ProgramNumber == Convert.ToInt64(value)))
+                    if (analogChannels != null && analogChannels.Count > 0 && analogChannels.Any(d => d.ProgramNumber == Convert.ToInt64(value)))
                     {
-                        TizenDVBAnalog tizenSAT = tizenSATCollection.Where(d => d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault();
-                        if (tizenSAT != null)
+                        TizenDVBAnalog analogChannel = analogChannels.Where(d => d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault();
+                        if (analogChannel != null)
                         {
-                            chNo = tizenSAT.PTC.Value;
-                            minorNo = tizenSAT.MinorNumber.ToString();
+                            chNo = analogChannel.PTC.Value;
+                            minorNo = analogChannel.MinorNumber.ToString();
                         }
                     }
                 }
