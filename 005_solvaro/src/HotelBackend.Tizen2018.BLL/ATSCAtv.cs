@@ -75,19 +75,19 @@ namespace HotelBackend.Tizen2018.BLL
 
 		public String LoadPowerOnChannel (ChannelMap channelMap, int value)
 		{
-			List<TizenATSCAnalog> PTC = null;
+			List<TizenATSCAnalog> analogChannels = null;
 			bool isValid = true;
 			string returnValue = string.Empty;
 			try {
 				isValid = true;
-				PTC = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
+				analogChannels = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
 				returnValue = string.Empty;
-				if (PTC != null && PTC.Count > 0) {
+				if (analogChannels != null && analogChannels.Count > 0) {
 					//PTC need exist DisplayNumber
-					if (PTC.Any (d => d.PTC.HasValue && d.PTC == value)) {
-						TizenATSCAnalog model = PTC.Where (d => d.PTC.HasValue && d.PTC == value).FirstOrDefault ();
-						if (model != null && model.DisplayNumber.HasValue)
-							returnValue = model.DisplayNumber.ToString ();
+					if (analogChannels.Any (d => d.PTC.HasValue && d.PTC == value)) {
+						TizenATSCAnalog analogChannel = analogChannels.Where (d => d.PTC.HasValue && d.PTC == value).FirstOrDefault ();
+						if (analogChannel != null && analogChannel.DisplayNumber.HasValue)
+							returnValue = analogChannel.DisplayNumber.ToString ();
 					}
 				}
 			} catch {
@@ -101,16 +101,16 @@ namespace HotelBackend.Tizen2018.BLL
 		{
 			int iPTC = 0;
 			string iMinorNumber = "0";
-			List<TizenATSCAnalog> PTC = null;
+			List<TizenATSCAnalog> analogChannels = null;
 			try {
 				if (value != null && value != string.Empty) {
-					PTC = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
-					if (PTC != null && PTC.Count () > 0) {
-						if (PTC.Any (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value))) {
-							TizenATSCAnalog model = PTC.Where (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value)).FirstOrDefault ();
-							if (model != null && model.PTC.HasValue  && model.MinorNumber.HasValue) {
-								iPTC = (int)(model.PTC.Value);
-								iMinorNumber = model.MinorNumber.ToString ();
+					analogChannels = channelMap.atsc.AtscAir.AtscAirAnalog.AnalogChannel;
+					if (analogChannels != null && analogChannels.Count () > 0) {
+						if (analogChannels.Any (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value))) {
+							TizenATSCAnalog analogChannel = analogChannels.Where (d => d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64 (value)).FirstOrDefault ();
+							if (analogChannel != null && analogChannel.PTC.HasValue  && analogChannel.MinorNumber.HasValue) {
+								iPTC = (int)(analogChannel.PTC.Value);
+								iMinorNumber = analogChannel.MinorNumber.ToString ();
 							}
 						}
 					}

@@ -138,7 +138,7 @@ namespace HotelBackend.Tizen2018.BLL
             List<TizenDVBAnalog> ChannelInfoList = null;
             string ChannelNumberFormat = string.Empty;
             long fullPTC;
-            long tPTCNo;
+            long powerOnChannel;
             string MinorNum;
 
             try
@@ -146,7 +146,7 @@ namespace HotelBackend.Tizen2018.BLL
                 ChannelInfoList = channelMap.dvb.dvbAir.DvbAirAnalog.AnalogChannel;
                 ChannelNumberFormat = string.Empty;
                 fullPTC = 0;
-                tPTCNo = 0;
+                powerOnChannel = 0;
                 MinorNum = "0";
 
                 if (value != null && value != string.Empty)
@@ -170,8 +170,8 @@ namespace HotelBackend.Tizen2018.BLL
                             MinorNum = ele.MinorNumber.ToString();
                         }
                     }
-                    tPTCNo = (int.Parse(value) << 16) + (int)fullPTC;
-                    ChannelNumberFormat = tPTCNo.ToString() + "," + MinorNum;
+                    powerOnChannel = (int.Parse(value) << 16) + (int)fullPTC;
+                    ChannelNumberFormat = powerOnChannel.ToString() + "," + MinorNum;
                 }
             }
             catch

@@ -137,7 +137,7 @@ namespace HotelBackend.Tizen2018.BLL
             List<TizenDVBAnalog> ChannelInfoList = null;
             string ChannelNumberFormat = string.Empty;
             long fullPTC;
-            long tPTCNo;
+            long powerOnChannel;
             string MinorNum;
 
             try
@@ -145,7 +145,7 @@ namespace HotelBackend.Tizen2018.BLL
                 ChannelInfoList = channelMap.dvb.dvbCable.DvbCableAnalog.AnalogChannel;
                 ChannelNumberFormat = string.Empty;
                 fullPTC = 0;
-                tPTCNo = 0;
+                powerOnChannel = 0;
                 MinorNum = "0";
 
                 if (value != null && value != string.Empty)
@@ -175,8 +175,8 @@ namespace HotelBackend.Tizen2018.BLL
                         MinorNum = "0";
                     }
 
-                    tPTCNo = 255 & fullPTC;
-                    ChannelNumberFormat = tPTCNo.ToString() + "," + MinorNum;
+                    powerOnChannel = 255 & fullPTC;
+                    ChannelNumberFormat = powerOnChannel.ToString() + "," + MinorNum;
                 }
             }
             catch
