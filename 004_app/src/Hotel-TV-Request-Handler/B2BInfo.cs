@@ -22,7 +22,7 @@ namespace Hotel_TV_Request_Handler
         private string  _licenseActivationType;
         private string  _protocol;
         private string  _serverIP;
-        private int     _issPort;
+        private int     _iisPort;
           
         private TvStorage _tvStorage;
         private RoomStorage _roomStorage;
@@ -55,7 +55,7 @@ namespace Hotel_TV_Request_Handler
             _licenseActivationType = ACTIVATION_TYPE_AUTO;
             _protocol = "http";
             _serverIP = "127.0.0.1";
-            _issPort = 80;
+            _iisPort = 80;
 
             _tvStorage = new TvStorage();
             _roomStorage = new RoomStorage();
@@ -88,7 +88,7 @@ namespace Hotel_TV_Request_Handler
             Log.__LogString(typeof(WSRMReverseResponseStrategy).Name, String.Format("WSRMReverseResponseStrategy PROTOCOL={0}", PROTOCOL));
             Log.__LogString(typeof(WSRMReverseResponseStrategy).Name, String.Format("WSRMReverseResponseStrategy SERVER_IP={0}", SERVER_IP));
             Log.__LogString(typeof(WSRMReverseResponseStrategy).Name, String.Format("WSRMReverseResponseStrategy IIS_PORT={0}", IIS_PORT.ToString()));
-            WebClient.UpdateISSHost(data.PROTOCOL, data.IIS_PORT);
+            WebClient.UpdateIISHost(data.PROTOCOL, data.IIS_PORT);
         }
 
         public int AUTO_PROJECT {
@@ -121,10 +121,10 @@ namespace Hotel_TV_Request_Handler
         }
 
         public int IIS_PORT {
-            get { return _issPort; }
+            get { return _iisPort; }
             set {
                 lock (_lockIISPort) {
-                    _issPort = value;
+                    _iisPort = value;
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace Hotel_TV_Request_Handler
         public static string APACHE_HOST { get; private set; }
 
         /* this module's own host (IIS) */
-        public static string ISS_HOST { get; private set; }
+        public static string IIS_HOST { get; private set; }
 
         static WebClient()
         {
@@ -26,10 +26,10 @@ namespace Hotel_TV_Request_Handler
             Log.__LogString(typeof(WebClient).Name, String.Format("APACHE_HOST={0}", APACHE_HOST));
         }
 
-        public static void UpdateISSHost(string protocol, int port)
+        public static void UpdateIISHost(string protocol, int port)
         {
-            ISS_HOST = String.Format("{0}://localhost:{1}/", protocol, port);
-            Log.__LogString(typeof(WebClient).Name, String.Format("ISS_HOST={0}", ISS_HOST));
+            IIS_HOST = String.Format("{0}://localhost:{1}/", protocol, port);
+            Log.__LogString(typeof(WebClient).Name, String.Format("ISS_HOST={0}", IIS_HOST));
         }
 
         public static string APIRequest(string host, string method)
