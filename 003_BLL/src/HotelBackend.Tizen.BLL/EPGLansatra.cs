@@ -124,12 +124,12 @@ namespace HotelBackend.Tizen.BLL
                         String modulation = channel.Attribute("modulation") != null ? channel.Attribute("modulation").Value : string.Empty;
                         switch (modulation)
                         {
-                            case "8VSB": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_VSB8).GetHashCode(); break;
-                            case "64QAM": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM64).GetHashCode(); break;
-                            case "QAM64": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM64).GetHashCode(); break;
-                            case "256QAM": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM256).GetHashCode(); break;
-                            case "QAM256": channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_QAM256).GetHashCode(); break;
-                            default: channelMap.Modulation = ((int)TizenModulation.MODULATION_TYPE_VSB8).GetHashCode(); break;
+                            case "8VSB": channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_VSB8; break;
+                            case "64QAM": channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_QAM64; break;
+                            case "QAM64": channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_QAM64; break;
+                            case "256QAM": channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_QAM256; break;
+                            case "QAM256": channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_QAM256; break;
+                            default: channelMap.Modulation = (int)TizenModulation.MODULATION_TYPE_VSB8; break;
                         }
 
                         channelCollection.Add(channelMap);
@@ -186,8 +186,8 @@ namespace HotelBackend.Tizen.BLL
                 {
                     Epg.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     var programs = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
-                    var programs1 = programs.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
-                    Epg.ProgramInfo = programs1.ConvertAll(new Converter<EPGProgrammGuide, EPGProgrammGuide>(b => (EPGProgrammGuide)b));
+                    var guidePrograms = programs.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
+                    Epg.ProgramInfo = guidePrograms;
 
                 }
                 epgDataCollection.Add(Epg);

@@ -205,7 +205,7 @@ namespace HotelBackend.Tizen.BLL
                     tizenEpgData.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     List<EPGProgrammGuide> programGuideCo = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
                     programGuideCo = programGuideCo.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
-                    tizenEpgData.ProgramInfo = programGuideCo.ConvertAll(b => (EPGProgrammGuide)b);
+                    tizenEpgData.ProgramInfo = programGuideCo;
                 }
                 epgDataCollection.Add(tizenEpgData);
             }

@@ -93,22 +93,22 @@ namespace HotelBackend.Tizen.BLL
                         switch (modulationStr)
                         {
                             case "8VSB":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8;
                                 break;
                             case "64QAM":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64;
                                 break;
                             case "QAM64":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM64;
                                 break;
                             case "256QAM":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256;
                                 break;
                             case "QAM256":
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256.GetHashCode();
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_QAM256;
                                 break;
                             default:
-                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8.GetHashCode(); // default VSB 8 support
+                                tizenaAcsDigital.Modulation = (long)TizenModulation.MODULATION_TYPE_VSB8; // default VSB 8 support
                                 break;
                         }
 
@@ -172,7 +172,7 @@ namespace HotelBackend.Tizen.BLL
                     tizenEpgData.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     List<EPGProgrammGuide> programGuideCo = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
                     programGuideCo = programGuideCo.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
-                    tizenEpgData.ProgramInfo = programGuideCo.ConvertAll(b => (EPGProgrammGuide)b);
+                    tizenEpgData.ProgramInfo = programGuideCo;
                 }
                 epgDataCollection.Add(tizenEpgData);
             }

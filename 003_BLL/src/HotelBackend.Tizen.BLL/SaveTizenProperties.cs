@@ -212,7 +212,7 @@ namespace HotelBackend.Tizen.BLL
 
                         if (factoryXml.Elements(item).Any(factoryContent => factoryContent.Attribute(id) != null && factoryContent.Attribute(id).Value == hotelReachNetwork))
                         {
-                            this.PropertiesXML.Channel.IPDigital = Convert.ToByte(1);
+                            this.PropertiesXML.Channel.IPDigital = 1;
                         }
 
                         if (!string.IsNullOrEmpty(factoryInfoString))
@@ -287,7 +287,7 @@ namespace HotelBackend.Tizen.BLL
                 this.PropertiesXML.Channel = channelObj;
 
                 if (this.TizenModelData.IsSmart || ipDigital)
-                    this.PropertiesXML.Channel.IPDigital = Convert.ToByte(1);
+                    this.PropertiesXML.Channel.IPDigital = 1;
 
                 this.PropertiesXML.parameters.Air.ATVFrequencies = atv.Frequency(this.TizenModelData.ModelLocalSet);
                 this.PropertiesXML.parameters.Air.DTVFrequencies = dtv.Frequency(this.TizenModelData.ModelLocalSet);
@@ -296,7 +296,7 @@ namespace HotelBackend.Tizen.BLL
 
                 if (this.TizenModelData.IsSatellite)
                 {
-                    this.PropertiesXML.Channel.SatelliteDigital = Convert.ToByte(1);
+                    this.PropertiesXML.Channel.SatelliteDigital = 1;
 
                     sdtv = channelFactory.GetSDTV();
                     this.PropertiesXML.parameters.Satellite.Frequencies = sdtv.Frequency(this.TizenModelData.ModelLocalSet);

@@ -112,7 +112,7 @@ namespace HotelBackend.Tizen2018.BLL
                 majorNum = string.Empty;
                 if (ChannelInfoList != null && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => d.PTC.HasValue && d.PTC == ptcno))
                 {
-                    TizenDVBAnalog ele = ChannelInfoList.Where(d => d.PTC.HasValue && d.PTC == ptcno).FirstOrDefault() as TizenDVBAnalog;
+                    TizenDVBAnalog ele = ChannelInfoList.Where(d => d.PTC.HasValue && d.PTC == ptcno).FirstOrDefault();
                     if (ele != null)
                     {
                         majorNum = Convert.ToInt64(ele.MajorNumber).ToString();
@@ -154,7 +154,7 @@ namespace HotelBackend.Tizen2018.BLL
                     if (ChannelInfoList != null
                         && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))))
                     {
-                        TizenDVBAnalog ele = ChannelInfoList.Where(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))).FirstOrDefault() as TizenDVBAnalog;
+                        TizenDVBAnalog ele = ChannelInfoList.Where(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))).FirstOrDefault();
                         if (ele != null)
                         {
                             fullPTC = Convert.ToInt64(ele.PTC);
@@ -163,7 +163,7 @@ namespace HotelBackend.Tizen2018.BLL
                     }
                     else if (ChannelInfoList != null && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => d.ProgramNumber == Convert.ToInt64(value)))
                     {
-                        TizenDVBAnalog ele = ChannelInfoList.Where(d => d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault() as TizenDVBAnalog;
+                        TizenDVBAnalog ele = ChannelInfoList.Where(d => d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault();
                         if (ele != null)
                         {
                             fullPTC = Convert.ToInt64(ele.PTC);

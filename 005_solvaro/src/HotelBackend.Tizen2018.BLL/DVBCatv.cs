@@ -111,7 +111,7 @@ namespace HotelBackend.Tizen2018.BLL
 
                 if (ChannelInfoList != null && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => d.PTC.HasValue && d.PTC == ptcno))
                 {
-                    TizenDVBAnalog ele = ChannelInfoList.Where(d => d.PTC.HasValue && d.PTC == ptcno).FirstOrDefault() as TizenDVBAnalog;
+                    TizenDVBAnalog ele = ChannelInfoList.Where(d => d.PTC.HasValue && d.PTC == ptcno).FirstOrDefault();
                     if (ele != null)
                     {
                         majorNum = Convert.ToInt64(ele.MajorNumber).ToString();
@@ -153,7 +153,7 @@ namespace HotelBackend.Tizen2018.BLL
                     if (ChannelInfoList != null
                         && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))))
                     {
-                        TizenDVBAnalog ele = ChannelInfoList.Where(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))).FirstOrDefault() as TizenDVBAnalog;
+                        TizenDVBAnalog ele = ChannelInfoList.Where(d => (d.MajorNumber.HasValue && d.MajorNumber == Convert.ToInt64(value)) || (d.DisplayNumber.HasValue && d.DisplayNumber == Convert.ToInt64(value))).FirstOrDefault();
                         if (ele != null)
                         {
                             fullPTC = Convert.ToInt64(ele.PTC);
@@ -162,7 +162,7 @@ namespace HotelBackend.Tizen2018.BLL
                     }
                     else if (ChannelInfoList != null && ChannelInfoList.Count > 0 && ChannelInfoList.Any(d => d.ProgramNumber.HasValue && d.ProgramNumber == Convert.ToInt64(value)))
                     {
-                        TizenDVBAnalog ele = ChannelInfoList.Where(d => d.ProgramNumber.HasValue && d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault() as TizenDVBAnalog;
+                        TizenDVBAnalog ele = ChannelInfoList.Where(d => d.ProgramNumber.HasValue && d.ProgramNumber == Convert.ToInt64(value)).FirstOrDefault();
                         if (ele != null)
                         {
                             fullPTC = Convert.ToInt64(ele.PTC);
