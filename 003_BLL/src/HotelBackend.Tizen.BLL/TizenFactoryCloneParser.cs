@@ -28,9 +28,9 @@ namespace HotelBackend.Tizen.BLL
             TizenModelInfoParser modelInfoParser = new TizenModelInfoParser();
             string inputFileToCheck = string.Empty;
             string[] files = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-            if (files.Any(d => d.Contains("FactoryClone.dat")))
+            if (files.Any(d => d.Contains(TizenConstant.FactoryCloneDat)))
             {
-                inputFileToCheck = files.Where(d => d.Contains("FactoryClone.dat")).FirstOrDefault();
+                inputFileToCheck = files.Where(d => d.Contains(TizenConstant.FactoryCloneDat)).FirstOrDefault();
             }
 
             if (!File.Exists(inputFileToCheck))
@@ -43,22 +43,22 @@ namespace HotelBackend.Tizen.BLL
             {
                 modelInfo = new TizenModelInformation();
                 fs = new FileStream(inputFileToCheck, FileMode.Open, FileAccess.Read);
-                byte[] bytes = new byte[25];
-                fs.Read(bytes, startIndex, 25);
+                byte[] bytes = new byte[TizenConstant.VERSION_LEN];
+                fs.Read(bytes, startIndex, TizenConstant.VERSION_LEN);
                 // Parse model software name
                 string modelSoftWareModelInfo = System.Text.Encoding.ASCII.GetString(bytes).Substring(startIndex, length);
                 modelSoftWareModelInfo = modelSoftWareModelInfo.Substring(0, 11).TrimEnd(c).TrimEnd('-');
                 modelInfo.ModelSoftWareName = modelSoftWareModelInfo;
 
                 // Parse region
-                bytes = new byte[20];
-                fs.Read(bytes, startIndex, 20);
+                bytes = new byte[TizenConstant.REGION_LEN];
+                fs.Read(bytes, startIndex, TizenConstant.REGION_LEN);
                 string region1 = System.Text.Encoding.ASCII.GetString(bytes);
                 modelInfo.ModelRegion = region1.Trim(c);
 
                 // Parse model series
-                bytes = new byte[15];
-                fs.Read(bytes, startIndex, 15);
+                bytes = new byte[TizenConstant.MODEL_LEN];
+                fs.Read(bytes, startIndex, TizenConstant.MODEL_LEN);
                 string modelSeriesModelInfo = System.Text.Encoding.ASCII.GetString(bytes);
                 modelSeriesModelInfo = modelSeriesModelInfo.Substring(startIndex, modelSeriesModelInfo.IndexOf(c));
                 modelInfo.ModelSeries = modelSeriesModelInfo.Trim(c);
@@ -155,8 +155,8 @@ namespace HotelBackend.Tizen.BLL
 
                 modelInfo.ModelRegion = region;
                 modelInfo.ModelLocalSet = localset;
-                bytes = new byte[68];
-                fs.Read(bytes, startIndex, 68);
+                bytes = new byte[TizenConstant.PANEL_LEN];
+                fs.Read(bytes, startIndex, TizenConstant.PANEL_LEN);
                 string modelPanelSize = System.Text.Encoding.ASCII.GetString(bytes);
                 modelPanelSize = modelPanelSize.Substring(startIndex, 2);
                 modelInfo.ModelPanelSize = modelPanelSize.Trim(c);
@@ -196,9 +196,6 @@ namespace HotelBackend.Tizen.BLL
             char c = '\0';
             char cc = '-';
             int zero = 0;
-            int hundred = 8;
-            int twoHundred = 16;
-            int threeHundred = 24;
             int bytesToRead = 128;
             int startindex = 2;
             int checkNegativeValue = -1;
@@ -208,9 +205,9 @@ namespace HotelBackend.Tizen.BLL
             {
                 string inputFileToCheck = string.Empty;
                 string[] files = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-                if (files.Any(d => d.Contains("FactoryClone.dat")))
+                if (files.Any(d => d.Contains(TizenConstant.FactoryCloneDat)))
                 {
-                    inputFileToCheck = files.Where(d => d.Contains("FactoryClone.dat")).FirstOrDefault();
+                    inputFileToCheck = files.Where(d => d.Contains(TizenConstant.FactoryCloneDat)).FirstOrDefault();
                 }
 
                 if (!File.Exists(inputFileToCheck))
@@ -241,7 +238,7 @@ namespace HotelBackend.Tizen.BLL
                 byte[] dataPanelLength = new byte[2];
                 reader.BaseStream.Read(dataPanelLength, 0, startindex);
 
-                itemCount = (UInt16)(((dataPanelLength[1] & 0xFF) << hundred) | (dataPanelLength[0] & 0xFF));
+                itemCount = (UInt16)(((dataPanelLength[1] & 0xFF) << 8) | (dataPanelLength[0] & 0xFF));
                 checksum += (byte)(dataPanelLength[0] + dataPanelLength[1]);
                 UInt16 hospitalityItemSize = 8;
                 Byte[] hospitalityOptionBuffer = new Byte[hospitalityItemSize];
@@ -250,8 +247,8 @@ namespace HotelBackend.Tizen.BLL
                 {
                     TizenHospitalityMenu hospitalityMenu = new TizenHospitalityMenu();
                     reader.BaseStream.Read(hospitalityOptionBuffer, 0, hospitalityItemSize);
-                    hospitalityMenu.SpecialId = ((hospitalityOptionBuffer[3] & 0xFF) << threeHundred) | ((hospitalityOptionBuffer[2] & 0xFF) << twoHundred) | ((hospitalityOptionBuffer[1] & 0xFF) << hundred) | (hospitalityOptionBuffer[0] & 0xFF);
-                    int selectedValue = ((hospitalityOptionBuffer[7] & 0xFF) << threeHundred) | ((hospitalityOptionBuffer[6] & 0xFF) << twoHundred) | ((hospitalityOptionBuffer[5] & 0xFF) << hundred) | (hospitalityOptionBuffer[4] & 0xFF);
+                    hospitalityMenu.SpecialId = ((hospitalityOptionBuffer[3] & 0xFF) << 24) | ((hospitalityOptionBuffer[2] & 0xFF) << 16) | ((hospitalityOptionBuffer[1] & 0xFF) << 8) | (hospitalityOptionBuffer[0] & 0xFF);
+                    int selectedValue = ((hospitalityOptionBuffer[7] & 0xFF) << 24) | ((hospitalityOptionBuffer[6] & 0xFF) << 16) | ((hospitalityOptionBuffer[5] & 0xFF) << 8) | (hospitalityOptionBuffer[4] & 0xFF);
                     hospitalityMenu.SelectedValue = selectedValue.ToString();
                     hospitalityFactoryCollection.Add(hospitalityMenu);
                     checksum += TizenGlobalMember.CalculateCRC(hospitalityOptionBuffer, (UInt16)(hospitalityItemSize + 1));

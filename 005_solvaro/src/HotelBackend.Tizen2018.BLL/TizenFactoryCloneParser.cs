@@ -37,9 +37,9 @@ namespace HotelBackend.Tizen2018.BLL
             
 
             string[] allFiles = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-            if (allFiles.Any(d => d.Contains("FactoryClone.dat")))
+            if (allFiles.Any(d => d.Contains(TizenConstant.FactoryCloneDat)))
             {
-                fileDatName = allFiles.Where(d => d.Contains("FactoryClone.dat")).FirstOrDefault();
+                fileDatName = allFiles.Where(d => d.Contains(TizenConstant.FactoryCloneDat)).FirstOrDefault();
             }
             
             if (!File.Exists(fileDatName))
@@ -57,21 +57,21 @@ namespace HotelBackend.Tizen2018.BLL
                     if (fileStream != null)
                     {
                         //Read SwVersion
-                        byte[] swVersionByteArray = new byte[25];
-                        fileStream.Read(swVersionByteArray, zero, 25);
+                        byte[] swVersionByteArray = new byte[TizenConstant.VERSION_LEN];
+                        fileStream.Read(swVersionByteArray, zero, TizenConstant.VERSION_LEN);
                         string swVersion = Encoding.ASCII.GetString(swVersionByteArray).Substring(zero, sixteen);
                         swVersion = swVersion.Substring(0, 11).TrimEnd(nullChar).TrimEnd('-');
                         modelInfo.ModelSoftWareName = swVersion;
 
                         //Read ModelRegion
-                        byte[] regionByteArray = new byte[20];
-                        fileStream.Read(regionByteArray, zero, 20);
+                        byte[] regionByteArray = new byte[TizenConstant.REGION_LEN];
+                        fileStream.Read(regionByteArray, zero, TizenConstant.REGION_LEN);
                         string modelRegionData = Encoding.ASCII.GetString(regionByteArray);
                         modelInfo.ModelRegion = modelRegionData.Trim(nullChar);
 
                         //Read ModelSeries
-                        byte[] modelSerieByteArray = new byte[15];
-                        fileStream.Read(modelSerieByteArray, zero, 15);
+                        byte[] modelSerieByteArray = new byte[TizenConstant.MODEL_LEN];
+                        fileStream.Read(modelSerieByteArray, zero, TizenConstant.MODEL_LEN);
                         string modelSeriesData = Encoding.ASCII.GetString(modelSerieByteArray);
                         modelSeriesData = modelSeriesData.Substring(zero, modelSeriesData.IndexOf(nullChar));
                         modelInfo.ModelSeries = modelSeriesData.Trim(nullChar);
@@ -153,8 +153,8 @@ namespace HotelBackend.Tizen2018.BLL
                         modelInfo.ModelLocalSet = modelGALRALIOModelCode;
 
                         //Read PanelSize
-                        byte[] panelArray = new byte[68];
-                        fileStream.Read(panelArray, zero, 68);
+                        byte[] panelArray = new byte[TizenConstant.PANEL_LEN];
+                        fileStream.Read(panelArray, zero, TizenConstant.PANEL_LEN);
                         string panelData = Encoding.ASCII.GetString(panelArray);
                         panelData = panelData.Substring(zero, 2);
                         modelInfo.ModelPanelSize = panelData.Trim(nullChar);
@@ -203,9 +203,9 @@ namespace HotelBackend.Tizen2018.BLL
                 string path = string.Empty;
 
                 string[] allFiles = Directory.GetFiles(inputPath, "*", SearchOption.AllDirectories);
-                if (allFiles != null && allFiles.Any(d => d.Contains("FactoryClone.dat")))
+                if (allFiles != null && allFiles.Any(d => d.Contains(TizenConstant.FactoryCloneDat)))
                 {
-                    path = allFiles.Where(d => d.Contains("FactoryClone.dat")).FirstOrDefault();
+                    path = allFiles.Where(d => d.Contains(TizenConstant.FactoryCloneDat)).FirstOrDefault();
                 }
                 
                 if (!File.Exists(path))
