@@ -28,74 +28,74 @@ namespace Hotel_TV_Request_Handler
                         break;
                     case "set_autoproject":
                         Log.__LogString(typeof(CommandFactory).Name, "SET_AUTOPROJECT command");
-                        SimpleData<int> data1 = JsonConvert.DeserializeObject<SimpleData<int>>(json);
-                        b2bInfo.AUTO_PROJECT = data1.data;
+                        SimpleData<int> autoProject = JsonConvert.DeserializeObject<SimpleData<int>>(json);
+                        b2bInfo.AUTO_PROJECT = autoProject.data;
                         break;
                     case "set_license_count":
                         Log.__LogString(typeof(CommandFactory).Name, "SET_LICENSE_COUNT command");
-                        SimpleData<int> data2 = JsonConvert.DeserializeObject<SimpleData<int>>(json);
-                        b2bInfo.LICENSE_COUNT = data2.data;
+                        SimpleData<int> licenseCount = JsonConvert.DeserializeObject<SimpleData<int>>(json);
+                        b2bInfo.LICENSE_COUNT = licenseCount.data;
                         break;
                     case "set_act_type":
                         Log.__LogString(typeof(CommandFactory).Name, "SET_ACT_TYPE command");
-                        SimpleData<string> data3 = JsonConvert.DeserializeObject<SimpleData<string>>(json);
-                        b2bInfo.LICENSE_ACTIVATION_TYPE = data3.data;
+                        SimpleData<string> activationType = JsonConvert.DeserializeObject<SimpleData<string>>(json);
+                        b2bInfo.LICENSE_ACTIVATION_TYPE = activationType.data;
                         break;
                     case "add_sn":
                         Log.__LogString(typeof(CommandFactory).Name, "ADD_SN command");
-                        SimpleData<List<string>> data4 = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
-                        b2bInfo.TVS_SN.Add(data4.data);
+                        SimpleData<List<string>> serialsToAdd = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
+                        b2bInfo.TVS_SN.Add(serialsToAdd.data);
                         break;
                     case "remove_sn":
                         Log.__LogString(typeof(CommandFactory).Name, "REMOVE_SN command");
-                        SimpleData<List<string>> data5 = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
-                        b2bInfo.TVS_SN.Remove(data5.data);
+                        SimpleData<List<string>> serialsToRemove = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
+                        b2bInfo.TVS_SN.Remove(serialsToRemove.data);
                         break;
                     case "update_sn":
                         Log.__LogString(typeof(CommandFactory).Name, "UPDATE_SN command");
-                        SimpleData<List<string>> data6 = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
-                        b2bInfo.TVS_SN.Update(data6.data);
+                        SimpleData<List<string>> serialsToUpdate = JsonConvert.DeserializeObject<SimpleData<List<string>>>(json);
+                        b2bInfo.TVS_SN.Update(serialsToUpdate.data);
                         break;
                     case "add_tvs":
                         Log.__LogString(typeof(CommandFactory).Name, "ADD_TVS command");
-                        SimpleData<TvList> data7 = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
-                        b2bInfo.TVS.Update(data7.data);
+                        SimpleData<TvList> tvsToAdd = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
+                        b2bInfo.TVS.Update(tvsToAdd.data);
                         break;
                     case "update_tvs":
                         Log.__LogString(typeof(CommandFactory).Name, "UPDATE_TVS command");
-                        SimpleData<TvList> data8 = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
-                        b2bInfo.TVS.Update(data8.data);
+                        SimpleData<TvList> tvsToUpdate = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
+                        b2bInfo.TVS.Update(tvsToUpdate.data);
                         break;
                     case "remove_tvs":
                         Log.__LogString(typeof(CommandFactory).Name, "REMOVE_TVS command");
-                        SimpleData<TvList> data9 = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
-                        b2bInfo.TVS.Remove(data9.data);
+                        SimpleData<TvList> tvsToRemove = JsonConvert.DeserializeObject<SimpleData<TvList>>(json);
+                        b2bInfo.TVS.Remove(tvsToRemove.data);
                         break;
                     case "add_rooms":
                         Log.__LogString(typeof(CommandFactory).Name, "ADD_ROOMS command");
-                        SimpleData<RoomList> data10 = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
-                        b2bInfo.ROOMS.Update(data10.data);
+                        SimpleData<RoomList> roomsToAdd = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
+                        b2bInfo.ROOMS.Update(roomsToAdd.data);
                         break;
                     case "update_rooms":
                         Log.__LogString(typeof(CommandFactory).Name, "UPDATE_ROOMS command");
-                        SimpleData<RoomList> data11 = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
-                        b2bInfo.ROOMS.Update(data11.data);
+                        SimpleData<RoomList> roomsToUpdate = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
+                        b2bInfo.ROOMS.Update(roomsToUpdate.data);
                         break;
                     case "remove_rooms":
                         Log.__LogString(typeof(CommandFactory).Name, "REMOVE_ROOMS command");
-                        SimpleData<RoomList> data12 = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
-                        b2bInfo.ROOMS.Remove(data12.data);
+                        SimpleData<RoomList> roomsToRemove = JsonConvert.DeserializeObject<SimpleData<RoomList>>(json);
+                        b2bInfo.ROOMS.Remove(roomsToRemove.data);
                         break;
                     case "add_license":
                         Log.__LogString(typeof(CommandFactory).Name, "ADD_LICENSE command");
-                        SimpleData<int> data13 = JsonConvert.DeserializeObject<SimpleData<int>>(json);
-                        b2bInfo.IncrementLicenseCounter(data13.data);
+                        SimpleData<int> licensesToAdd = JsonConvert.DeserializeObject<SimpleData<int>>(json);
+                        b2bInfo.IncrementLicenseCounter(licensesToAdd.data);
                         Log.__LogString(typeof(CommandFactory).Name, String.Format("IncrementLicenseCounter, LICENSE_COUNT: {0}", b2bInfo.LICENSE_COUNT));
                         break;
                     case "sub_license":
                         Log.__LogString(typeof(CommandFactory).Name, "SUB_LICENSE command");
-                        SimpleData<int> data14 = JsonConvert.DeserializeObject<SimpleData<int>>(json);
-                        b2bInfo.DecrementLicenseCounter(data14.data);
+                        SimpleData<int> licensesToSubtract = JsonConvert.DeserializeObject<SimpleData<int>>(json);
+                        b2bInfo.DecrementLicenseCounter(licensesToSubtract.data);
                         Log.__LogString(typeof(CommandFactory).Name, String.Format("DecrementLicenseCounter, LICENSE_COUNT: {0}", b2bInfo.LICENSE_COUNT));
                         break;
                     case "update_time":
@@ -109,8 +109,8 @@ namespace Hotel_TV_Request_Handler
                         break;
                     case "change_iis_data":
                         Log.__LogString(typeof(CommandFactory).Name, "CHANGE_IIS_DATA command");
-                        SimpleData<B2BData> data15 = JsonConvert.DeserializeObject<SimpleData<B2BData>>(json);
-                        b2bInfo.UpdateIISData(data15.data);
+                        SimpleData<B2BData> iisData = JsonConvert.DeserializeObject<SimpleData<B2BData>>(json);
+                        b2bInfo.UpdateIISData(iisData.data);
                         break;
                 }
             }
