@@ -102,11 +102,11 @@ namespace HotelBackend.Tizen.BLL
 
                 for (int index = 0; index < list.Count; index++)
                 {
-                    XmlElement tizenSpecialIDs = list[index] as XmlElement;
-                    if (tizenSpecialIDs == null) continue;
+                    XmlElement itemElement = list[index] as XmlElement;
+                    if (itemElement == null) continue;
 
                     //If data is interactive type then goto next node
-                    if (tizenSpecialIDs.Attributes[factoryAttributeMode].Value.ToUpper() == interactiveString) continue;
+                    if (itemElement.Attributes[factoryAttributeMode].Value.ToUpper() == interactiveString) continue;
 
                     //Create new object of TizenHospitalityMenu
                     tizenHospitalityMenuObject = new TizenHospitalityMenu();
@@ -115,15 +115,15 @@ namespace HotelBackend.Tizen.BLL
                     {
                         if (SmartModelsSWName2016.Any(d => d.ToString() == ModelInformation.ModelSoftWareName))
                         {
-                            tizenHospitalityMenuObject.SpecialId = tizenSpecialIDs.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), tizenSpecialIDs.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
+                            tizenHospitalityMenuObject.SpecialId = itemElement.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), itemElement.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
                         }
                         else if (NonSmartModelsSWName2016.Any(d => d.ToString() == ModelInformation.ModelSoftWareName))
                         {
-                            tizenHospitalityMenuObject.SpecialId = tizenSpecialIDs.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), tizenSpecialIDs.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
+                            tizenHospitalityMenuObject.SpecialId = itemElement.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), itemElement.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
                         }
                         else
                         {
-                            tizenHospitalityMenuObject.SpecialId = tizenSpecialIDs.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), tizenSpecialIDs.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
+                            tizenHospitalityMenuObject.SpecialId = itemElement.Attributes[attributeID] != null ? (int)Enum.Parse(typeof(TizenSpecialIDs), itemElement.Attributes[attributeID].Value.ToString()) : (int)TizenConstant.Default.ZERO;
                         }
 
                         tizenHospitalityMenuList.Add(tizenHospitalityMenuObject);
