@@ -12,7 +12,7 @@ namespace ClearLogsTasks
         {
             using (TaskService ts = new TaskService())
             {
-                Parallel.ForEach(ts.AllTasks.Where((task, status) => task.Name.Contains(REMOVEDTASKNAME)).ToList(),
+                Parallel.ForEach(ts.AllTasks.Where(task => task.Name.Contains(REMOVEDTASKNAME)).ToList(),
                     task => { ts.RootFolder.DeleteTask(task.Name,false); });
             }
         }
@@ -21,7 +21,7 @@ namespace ClearLogsTasks
         {
             using (TaskService ts = new TaskService())
             {
-                Parallel.ForEach(ts.AllTasks.Where((task, status) => task.Name.Contains(REMOVEDTASKNAME)).ToList(), task =>
+                Parallel.ForEach(ts.AllTasks.Where(task => task.Name.Contains(REMOVEDTASKNAME)).ToList(), task =>
                 {
                     if (task.NextRunTime.Year == 1)
                     {
