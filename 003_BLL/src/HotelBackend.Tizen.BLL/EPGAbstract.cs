@@ -129,6 +129,17 @@ namespace HotelBackend.Tizen.BLL
 
 
         /// <summary>
+        /// A copy of the programme that names its channel by the guide id; the shared programme list keeps the ids it was read with.
+        /// </summary>
+        /// <param name="program">programme as read from the EPG file</param>
+        /// <param name="ipgChannelId">guide id of the programme's channel</param>
+        /// <returns>the copy</returns>
+        protected static EPGProgrammGuide WithGuideChannelId(EPGProgrammGuide program, long ipgChannelId)
+        {
+            return new EPGProgrammGuide { ChannelId = ipgChannelId.ToString(), GenreId = program.GenreId, StartTime = program.StartTime, Duration = program.Duration, Synopsis = program.Synopsis, Rating = program.Rating, ShowTitle = program.ShowTitle };
+        }
+
+        /// <summary>
         /// This is Entry point for EPG File generation,
         /// This method will accept the the list of the of Object and set it to the tizenConfiguration
         /// File and Serialize the and then saving the file.

@@ -186,7 +186,7 @@ namespace HotelBackend.Tizen.BLL
                 {
                     Epg.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     var programs = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
-                    var guidePrograms = programs.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
+                    var guidePrograms = programs.Select(c => WithGuideChannelId(c, channel.IPGChannelId)).ToList();
                     Epg.ProgramInfo = guidePrograms;
 
                 }

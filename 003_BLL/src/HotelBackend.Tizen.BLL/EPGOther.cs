@@ -204,7 +204,7 @@ namespace HotelBackend.Tizen.BLL
                 {
                     tizenEpgData.ProgramCount = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).Count();
                     List<EPGProgrammGuide> programGuideCo = programGuideCollection.Where(d => Convert.ToInt64(d.ChannelId) == channel.ChannelId).ToList();
-                    programGuideCo = programGuideCo.Select(c => new EPGProgrammGuide { ChannelId = channel.IPGChannelId.ToString(), GenreId = c.GenreId, StartTime = c.StartTime, Duration = c.Duration, Synopsis = c.Synopsis, Rating = c.Rating, ShowTitle = c.ShowTitle }).ToList();
+                    programGuideCo = programGuideCo.Select(c => WithGuideChannelId(c, channel.IPGChannelId)).ToList();
                     tizenEpgData.ProgramInfo = programGuideCo;
                 }
                 epgDataCollection.Add(tizenEpgData);
