@@ -132,6 +132,7 @@ namespace HotelBackend.Tizen.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
             }
             output = dvbColl.ConvertAll<TizenChannelMapEntity>(d => d);
             return output;

@@ -45,6 +45,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
             }
             catch (Exception)
             {
+                throw;
             }
            
 
