@@ -25,7 +25,7 @@ namespace HotelBackend.Tizen2018.BLL.DataObject
                     SAT_TP satRecord = satTPList.Where(d => d.tpId == dvbSatellite.ChannelNum).FirstOrDefault();
                     if (satRecord != null)
                     {
-                        dvbSatellite.Frequency = satRecord.tpFreq / 1000;
+                        dvbSatellite.Frequency = satRecord.tpFreq / 1000.0f;
                         dvbSatellite.SymbolRate = satRecord.tpSr;
                         dvbSatellite.Polarization = (int)satRecord.tpPol;
                         if (satRecord.tpFec.HasValue)
